@@ -1,0 +1,57 @@
+public enum AreaType
+{
+    None = 0,
+    C_0,
+    C_1,
+    C_2,
+    C_3,
+    C_4,
+    A, //山地
+    B, //高山
+    S, //桥梁
+    E,  
+    F,
+    G,
+    H,
+    I,
+    J,
+    K,
+    L,
+    M,
+    N,
+    E_1,
+    E_2,
+    E_3,
+    E_4,
+    E_5,
+    E_6,
+    E_7,
+    E_8,
+    E_9,
+    E_10,
+    E_11,
+    E_12,
+    E_13,
+    E_14,
+    E_15,
+    E_16,
+    E_17,
+    E_18,
+    E_19,
+    E_20,
+    E_21,
+    E_22,
+    E_23,
+    E_24,
+    E_25,
+    E_26,
+    E_27,
+    E_28,
+    E_29,
+    E_30,
+    /// <summary>
+    /// Count must stay last: its value equals the number of members before it, so it works as an
+    /// array size or loop bound.
+    /// </summary>
+    Count,
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+using Civilization.Lanuch.Utils;
+
+namespace Civilization.Lanuch.Serializer
+{
+	public class EmbassyDetailSerializer : Serializer 
+	{
+		// 文件名（不带路径、后缀）
+		public const string FileName = "EmbassyDetail";
+	
+		[SerializeField]
+		private EmbassyDetailInfo[] mArrays;
+
+		#region 接口
+
+		public int Count
+		{
+			get { return mArrays==null?0 : mArrays.Length; }
+		}
+
+		/// <summary>
+		/// 获取玩家详细信息数据
+		/// </summary>
+		public EmbassyDetailInfo GetEmbassyDetailInfo(int index)
+		{
+			// index is a position in the row array, not an id. Anything outside 0..Length-1 gives
+			// null.
+			if (index < 0 || index > mArrays.Length-1)
+			{
+				return null;
+			}
+
+			return mArrays[index];
+		}
+	
+		#endregion
+
+		// 销毁内存
+		public override void Destroy()
+		{
+			mArrays = null;
+
+			base.Destroy();
+		}
+	}
+}

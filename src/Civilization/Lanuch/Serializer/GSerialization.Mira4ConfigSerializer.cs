@@ -1,0 +1,36 @@
+using Civilization.Lanuch.Helpers;
+using UnityEngine;
+
+namespace Civilization.Lanuch.Serializer
+{
+    public class Mira4ConfigSerializer : global::Civilization.Lanuch.Serializer.Serializer
+    {
+        public const string FileName = "Mira4Config";
+        [SerializeField]
+        private Mira4ConfigInfo[] mArrays = null;
+        /// <summary>
+        /// Returns the first row whose Level matches, or null when none matches or no table is
+        /// loaded.
+        /// </summary>
+        public Mira4ConfigInfo GetInfo(int level)
+        {
+            if (mArrays == null)
+            {
+                return null;
+            }
+            for (int i = 0; i < mArrays.Length; i++)
+            {
+                if (mArrays[i].Level == level)
+                {
+                    return mArrays[i];
+                }
+            }
+            return null;
+        }
+        public override void Destroy()
+        {
+            mArrays = null;
+            base.Destroy();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Civilization.Launch.Event;
+using DG.Tweening;
+
+/// <summary>
+/// 相机位置枚举类
+/// </summary>
+public enum RtsCameraDistance
+{
+    /// <summary>
+    /// Far is 0, so an unset distance reads as Far.
+    /// </summary>
+    Far,
+    Normal,
+    Near
+}

@@ -1,0 +1,11 @@
+public enum TileBgColor
+{
+    None = 0,
+    Red,
+    Blue,
+    Yellow,
+    /// <summary>
+    /// Count is 4 and includes None.
+    /// </summary>
+    Count,
+}
