@@ -1,6 +1,5 @@
 using UnityEngine;
 using Civilization.Lanuch.Utils;
-using Civilization.Lanuch.Data;
 namespace Civilization.Lanuch.Serializer
 {
     public class BuildSpeedUpSerializer:Serializer

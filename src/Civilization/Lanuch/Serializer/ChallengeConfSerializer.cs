@@ -1,4 +1,3 @@
-using Civilization.Lanuch.Data;
 using System.Collections.Generic;
 using UnityEngine;
 

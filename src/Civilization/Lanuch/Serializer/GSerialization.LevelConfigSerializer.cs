@@ -1,4 +1,3 @@
-using Civilization.Lanuch.Helpers;
 using UnityEngine;
 
 namespace Civilization.Lanuch.Serializer

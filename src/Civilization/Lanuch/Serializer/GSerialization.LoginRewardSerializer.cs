@@ -1,4 +1,3 @@
-using Civilization.Lanuch.Helpers;
 using System.Collections.Generic;
 using UnityEngine;
 

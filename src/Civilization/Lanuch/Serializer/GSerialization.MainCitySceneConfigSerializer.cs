@@ -1,4 +1,3 @@
-using Civilization.Lanuch.Helpers;
 using Civilization.Lanuch.Utils;
 using UnityEngine;
 

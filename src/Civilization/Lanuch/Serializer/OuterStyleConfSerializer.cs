@@ -1,4 +1,3 @@
-using Civilization.Lanuch.Exceptions;
 using UnityEngine;
 
 namespace Civilization.Lanuch.Serializer

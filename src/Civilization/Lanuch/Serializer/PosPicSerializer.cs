@@ -1,6 +1,4 @@
 using UnityEngine;
-using Civilization.Lanuch.Log;
-using Civilization.Launch.Core;
 using Civilization.Lanuch;
 
 namespace Civilization.Lanuch.Serializer

@@ -2,7 +2,6 @@ using UnityEngine;
 using Civilization.Lanuch;
 using Civilization.Launch;
 using Civilization.Launch.Helpers;
-using Civilization.Launch.Core;
 
 namespace Civilization.Lanuch.Serializer
 {

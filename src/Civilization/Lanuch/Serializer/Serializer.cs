@@ -29,4 +29,18 @@ namespace Civilization.Lanuch.Serializer
         MARKET_REDIF,           // 转生
         MARKET_DYNAMIC_RES,     // 限时限量
     }
+
+    /// <summary>
+    /// A config table: an asset whose rows the engine fills from the table's data.
+    /// </summary>
+    public class Serializer : ScriptableObject
+    {
+        /// <summary>
+        /// Releases the table; a table that keeps lookups clears them and then calls this.
+        /// </summary>
+        public virtual void Destroy()
+        {
+            Resources.UnloadAsset(this);
+        }
+    }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Civilization.Launch.Common;
 
 namespace Civilization.Lanuch.Utils
 {

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Civilization.Lanuch.Utils
+{
+    /// <summary>
+    /// The launcher's settings, read once from the text asset Local/Config/Launch ("key=value"
+    /// lines): the release area, whether the build is international, and the update address.
+    /// </summary>
+    public static class Config
+    {
+        public enum EnumArea
+        {
+            Area_China,
+            Area_Europe,
+            Area_Internet,
+            Area_Japan,
+            Area_Korea,
+            Area_SoutheastAsia,
+            Area_Taiwan,
+        }
+
+        public class GameAddress
+        {
+            public string strDomainAddress = string.Empty;
+            public string strIPAddress = string.Empty;
+        }
+
+        private const string SettingsPath = "Local/Config/Launch";
+        private static Dictionary<string, string> mSettings;
+
+        private static string Get(string key)
+        {
+            if (mSettings == null)
+            {
+                mSettings = new Dictionary<string, string>();
+                TextAsset ta = Resources.Load(SettingsPath, typeof(TextAsset)) as TextAsset;
+                if (ta != null)
+                {
+                    foreach (string line in ta.text.Split('\n'))
+                    {
+                        string[] keyAndVal = line.Trim().Split(new[] { '=' }, 2);
+                        if (keyAndVal.Length == 2)
+                        {
+                            mSettings[keyAndVal[0].Trim()] = keyAndVal[1].Trim();
+                        }
+                    }
+                }
+            }
+            string value;
+            return mSettings.TryGetValue(key, out value) ? value : null;
+        }
+
+        public static EnumArea Area
+        {
+            get
+            {
+                string area = Get("Area");
+                return string.IsNullOrEmpty(area) ? EnumArea.Area_China : (EnumArea)System.Enum.Parse(typeof(EnumArea), area);
+            }
+        }
+
+        public static bool bInternational
+        {
+            get { return Get("International") == "true"; }
+        }
+
+        /// <summary>
+        /// Null when the settings name no update address.
+        /// </summary>
+        public static GameAddress GetUpdaterAddress()
+        {
+            string domain = Get("UpdaterDomain");
+            string ip = Get("UpdaterIP");
+            if (string.IsNullOrEmpty(domain) && string.IsNullOrEmpty(ip))
+            {
+                return null;
+            }
+            GameAddress address = new GameAddress();
+            address.strDomainAddress = domain ?? string.Empty;
+            address.strIPAddress = ip ?? string.Empty;
+            return address;
+        }
+    }
+}
