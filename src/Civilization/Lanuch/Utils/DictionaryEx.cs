@@ -23,13 +23,12 @@ namespace Civilization.Lanuch.Utils
         }
 
         /// <summary>
-        /// Key is listed before base.Add, so a duplicate key throws after it was already appended
-        /// to mList, leaving a stray entry.
+        /// Key is listed after base.Add, so a duplicate key throws before it reaches mList.
         /// </summary>
         public new void Add(TKey tkey, TValue tvalue)
         {
-            mList.Add(tkey);
             base.Add(tkey, tvalue);
+            mList.Add(tkey);
         }
 
         public new bool Remove(TKey tkey)

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Civilization.Tests
+{
+    /// <summary>
+    /// Each test class starts from a fresh player: the repository's Assets folder and an empty
+    /// persistent-data folder of its own.
+    /// </summary>
+    public abstract class EngineTest : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        protected readonly string Persistent;
+
+        protected EngineTest()
+        {
+            EngineHost.Reset();
+            AndroidJavaHost.Clear();
+            Persistent = Path.Combine(Path.GetTempPath(), "civ-tests-" + Guid.NewGuid().ToString("N"));
+            EngineHost.SetFolders(Path.Combine(Root, "Assets"), Persistent);
+        }
+
+        public virtual void Dispose()
+        {
+            EngineHost.Reset();
+        }
+
+        protected static void Frames(int count, float dt = 0.02f)
+        {
+            for (int i = 0; i < count; i++) EngineHost.RunFrame(dt);
+        }
+
+        protected static string ReadShared(string path)
+        {
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (StreamReader r = new StreamReader(fs)) return r.ReadToEnd();
+        }
+
+        private static string FindRoot()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "Civilization.sln"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+}
