@@ -88,7 +88,7 @@ namespace Civilization.Lanuch.Serializer
         public String GetPropPackID(int level)
         {
             // Returns string.Empty when the loop finds no row for the level.
-            for (int i = 0; i < mArrays.Length - 1; i++)
+            for (int i = 0; i < mArrays.Length; i++)
             {
                 if (mArrays[i].Level == level)
                 {
