@@ -5,7 +5,7 @@ using Civilization.Launch;
 
 /// <summary>
 /// The host: plays the Unity player's part. It sets the engine's folders, creates the launcher,
-/// runs frames until the launcher is done (or for the frame count given as the first argument)
+/// runs frames in real time until the launcher is done (or for the frame count given as the first argument)
 /// and prints the log.
 /// </summary>
 public static class Program
@@ -22,6 +22,7 @@ public static class Program
         while (frame < maxFrames && !launcher.IsDone && !EngineHost.QuitRequested)
         {
             EngineHost.RunFrame(1f / 30f);
+            System.Threading.Thread.Sleep(33);
             frame++;
         }
         EngineHost.Quit();

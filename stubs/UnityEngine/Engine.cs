@@ -34,6 +34,8 @@ namespace UnityEngine
         public static void Quit() { Engine.Broadcast("OnApplicationQuit", null); }
         /// <summary>Destroys every object, clears PlayerPrefs and rewinds time: a fresh player.</summary>
         public static void Reset() { Engine.Reset(); }
+        /// <summary>The device's model, as SystemInfo.deviceModel reports it.</summary>
+        public static void SetDeviceModel(string model) { SystemInfo.s_DeviceModel = model; }
         public static bool QuitRequested { get { return Application.s_QuitRequested; } }
     }
 

@@ -162,9 +162,11 @@ namespace Civilization.Lanuch.DownLoad
             try
             {
                 // The native side keeps these three delegates as function pointers after this
-                // returns. The delegate instances must stay reachable until UnInit, or the GC may
-                // collect them while native code still calls them. A null language or URL is
-                // passed as a null pointer.
+                // returns, so the static fields keep the instances reachable while native code
+                // still calls them. A null language or URL is passed as a null pointer.
+                CDownLoadFunction.callBackUpdate = callBackUpdate;
+                CDownLoadFunction.callBackProgress = callBackProgress;
+                CDownLoadFunction.callBackExtract = callBackExtract;
                 return CDownLoadFunction.Init_U3D(pVerFilePath, callBackUpdate, callBackProgress, callBackExtract, pLanguage, pPatchbaseUrl);
             }
             catch (Exception ex)

@@ -195,9 +195,8 @@ namespace Civilization.Lanuch.DownLoad
                     IntPtr strLatestVer = Marshal.AllocHGlobal(32);
 
                     int IsUpdate = CDownLoadFunction.IsNeedUpdate(strCurVer, strLatestVer, ref iAppCurVer, ref nLen);
-                    // The arrays are 36 bytes but only 32 are copied, so the last four stay zero.
-                    // The decoded strings keep those bytes as '\0' characters, along with any zero
-                    // padding in the first 32.
+                    // The arrays are 36 bytes but only 32 are copied, so the last four stay zero
+                    // and each text ends at its first '\0'.
                     byte[] strCurVerBytes = new byte[36];
                     byte[] strLatestVerBytes = new byte[36];
 
@@ -206,8 +205,8 @@ namespace Civilization.Lanuch.DownLoad
                     Marshal.FreeHGlobal(strCurVer);
                     Marshal.FreeHGlobal(strLatestVer);
 
-                    mLocalVersion = System.Text.Encoding.Default.GetString(strCurVerBytes);
-                    mServerVersion = System.Text.Encoding.Default.GetString(strLatestVerBytes);
+                    mLocalVersion = System.Text.Encoding.Default.GetString(strCurVerBytes, 0, Array.IndexOf(strCurVerBytes, (byte)0));
+                    mServerVersion = System.Text.Encoding.Default.GetString(strLatestVerBytes, 0, Array.IndexOf(strLatestVerBytes, (byte)0));
 
                     switch (IsUpdate)
                     {
@@ -443,10 +442,11 @@ namespace Civilization.Lanuch.DownLoad
                             LogHelper.LogError("DownLoadAssetBundle.AssetBundleUpdateInfo UnInit_U3D is fail! " + e.ToString());
                         }
                         break;
-                    // Errors are forwarded only while StartUpdate is running.
+                    // Errors are forwarded only while StartUpdate is running, once each.
                     case 2:
                         if (Updating)
                             SendErrorCode(mEerror);
+                        mEerror = 0;
                         break;
                     case 10:
                         try
@@ -463,6 +463,7 @@ namespace Civilization.Lanuch.DownLoad
                     case 11:
                         if (Updating)
                             SendErrorCode(mEerror);
+                        mEerror = 0;
                         break;
                 }
 
@@ -502,6 +503,7 @@ namespace Civilization.Lanuch.DownLoad
             // MonoPInvokeCallback lets AOT builds call this static method. Returning 0 keeps the
             // native check going.
             mResult = result;
+            mEerror = error;
             isUpdateInfoEvent = true;
             switch (result)
             {

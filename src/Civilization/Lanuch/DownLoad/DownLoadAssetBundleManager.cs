@@ -150,8 +150,7 @@ namespace Civilization.Lanuch.DownLoad
 
         public string GetLocalVersion()
         {
-            // Empty before any check and after RemoveUpdater. Otherwise the string may end in '\0'
-            // characters.
+            // Empty before any check and after RemoveUpdater.
             return DownLoadAssetBundle.mLocalVersion;
         }
 

@@ -5,7 +5,8 @@ namespace Civilization.Lanuch.Utils
 {
     /// <summary>
     /// The launcher's settings, read once from the text asset Local/Config/Launch ("key=value"
-    /// lines): the release area, whether the build is international, and the update address.
+    /// lines): the release area, whether the build is international, the update address, and the
+    /// UI offset of each device model that needs one ("Adaptation.model=x,y").
     /// </summary>
     public static class Config
     {
@@ -63,6 +64,22 @@ namespace Civilization.Lanuch.Utils
         public static bool bInternational
         {
             get { return Get("International") == "true"; }
+        }
+
+        /// <summary>
+        /// The offset that moves the UI of the device model clear of its screen's edges; false when
+        /// the model needs none.
+        /// </summary>
+        public static bool TryGetAdaptation(string deviceModel, ref Vector2 offset)
+        {
+            string value = Get("Adaptation." + deviceModel);
+            if (string.IsNullOrEmpty(value))
+            {
+                return false;
+            }
+            string[] xy = value.Split(',');
+            offset = new Vector2(LaunchUtils.FloatParse(xy[0], 0f), LaunchUtils.FloatParse(xy[1], 0f));
+            return true;
         }
 
         /// <summary>
