@@ -73,7 +73,7 @@ namespace UnityEngine
         }
 
         internal static void RegisterRoot(GameObject go) { if (!go.m_IsPrefab && !s_Roots.Contains(go)) s_Roots.Add(go); }
-        internal static void UnregisterRoot(GameObject go) { s_Roots.Remove(go); }
+        internal static void UnregisterRoot(GameObject go) { s_Roots.RemoveRef(go); }
 
         internal static IEnumerable<GameObject> AllSceneObjects()
         {
@@ -277,9 +277,9 @@ namespace UnityEngine
                 }
                 DestroyTree(go);
                 Transform p = go.transform.m_Parent;
-                if (p != null) p.m_Children.Remove(go.transform);
+                if (p != null) p.m_Children.RemoveRef(go.transform);
                 go.transform.m_Parent = null;
-                s_Roots.Remove(go);
+                s_Roots.RemoveRef(go);
                 return;
             }
             Component c = obj as Component;
@@ -294,7 +294,7 @@ namespace UnityEngine
                     Forget(mb);
                 }
                 c.m_Destroyed = true;
-                if (c.gameObject != null) c.gameObject.m_Components.Remove(c);
+                if (c.gameObject != null) c.gameObject.m_Components.RemoveRef(c);
                 return;
             }
             ScriptableObject so = obj as ScriptableObject;
@@ -302,7 +302,7 @@ namespace UnityEngine
             {
                 Invoke(so, "OnDisable", null, false);
                 Invoke(so, "OnDestroy", null, false);
-                s_Scriptables.Remove(so);
+                s_Scriptables.RemoveRef(so);
             }
             obj.m_Destroyed = true;
         }
@@ -323,7 +323,7 @@ namespace UnityEngine
         }
         private static void Forget(MonoBehaviour mb)
         {
-            s_Behaviours.Remove(mb);
+            s_Behaviours.RemoveRef(mb);
             StopAllCoroutines(mb);
             CancelInvoke(mb, null);
         }

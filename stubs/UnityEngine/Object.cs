@@ -7,6 +7,21 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    internal static class ListExtensions
+    {
+        /// <summary>Removes by reference: Object.Equals takes any two destroyed objects as equal.</summary>
+        internal static bool RemoveRef<T>(this System.Collections.Generic.List<T> list, T item) where T : class
+        {
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
+            return i >= 0;
+        }
+        internal static int IndexOfRef<T>(this System.Collections.Generic.List<T> list, T item) where T : class
+        {
+            return list.FindIndex(x => ReferenceEquals(x, item));
+        }
+    }
+
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
     public class Object
@@ -34,7 +49,7 @@ namespace UnityEngine
         {
             if (other == null) return IsNull(this);
             Object o = other as Object;
-            return o != null ? this == o : false;
+            return !ReferenceEquals(o, null) && this == o;
         }
         public override int GetHashCode() { return m_InstanceID; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -167,8 +182,9 @@ namespace UnityEngine
                 if (componentType == typeof(RectTransform) && !(m_Transform is RectTransform))
                 {
                     RectTransform rt = new RectTransform();
+                    int index = m_Components.FindIndex(c => ReferenceEquals(c, m_Transform));
                     m_Transform.ReplaceWith(rt);
-                    m_Components[m_Components.IndexOf(m_Transform)] = rt;
+                    m_Components[index] = rt;
                     rt.m_GameObject = this;
                     rt.name = name;
                     m_Transform = rt;

@@ -22,7 +22,7 @@ namespace UnityEngine
             t.m_LocalRotation = m_LocalRotation;
             t.m_LocalScale = m_LocalScale;
             t.m_Parent = m_Parent;
-            if (m_Parent != null) m_Parent.m_Children[m_Parent.m_Children.IndexOf(this)] = t;
+            if (m_Parent != null) m_Parent.m_Children[m_Parent.m_Children.IndexOfRef(this)] = t;
             t.m_Children.AddRange(m_Children);
             foreach (Transform c in m_Children) c.m_Parent = t;
             m_Children.Clear();
@@ -48,7 +48,7 @@ namespace UnityEngine
             if (p == this) return;
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
             bool wasActive = gameObject.activeInHierarchy;
-            if (m_Parent != null) m_Parent.m_Children.Remove(this);
+            if (m_Parent != null) m_Parent.m_Children.RemoveRef(this);
             else Engine.UnregisterRoot(gameObject);
             m_Parent = p;
             if (p != null) p.m_Children.Add(this);
@@ -70,12 +70,12 @@ namespace UnityEngine
             if (worldPositionStays) { position = wp; rotation = wr; }
         }
         public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.SetParent(null); }
-        public int GetSiblingIndex() { return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : 0; }
+        public int GetSiblingIndex() { return m_Parent != null ? m_Parent.m_Children.IndexOfRef(this) : 0; }
         public void SetSiblingIndex(int index)
         {
             if (m_Parent == null) return;
             List<Transform> l = m_Parent.m_Children;
-            l.Remove(this);
+            l.RemoveRef(this);
             l.Insert(Mathf.Clamp(index, 0, l.Count), this);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }

@@ -143,13 +143,16 @@ static void report(uint32_t result, uint32_t have, uint32_t total, uint32_t next
         cb(result, have, total, next, error);
 }
 
-/* Copies one file in chunks, honouring the speed limit, pause and stop; 0 on success. */
+/* Copies one file in chunks, honouring the speed limit, pause and stop; 0 on success. The copy
+   is written beside the target and takes its name only once complete. */
 static uint32_t copy_package(const char *from, const char *to, uint32_t have, uint32_t total)
 {
+    char part[PATH_LEN + 310];
+    snprintf(part, sizeof part, "%s.part", to);
     FILE *in = fopen(from, "rb");
     if (!in)
         return 404;
-    FILE *out = fopen(to, "wb");
+    FILE *out = fopen(part, "wb");
     if (!out)
     {
         fclose(in);
@@ -194,7 +197,9 @@ static uint32_t copy_package(const char *from, const char *to, uint32_t have, ui
     }
     fclose(in);
     fclose(out);
-    return g_stop ? 2 : 0;
+    if (g_stop)
+        return 2;
+    return rename(part, to) == 0 ? 0 : 201;
 }
 
 unsigned char Init_U3D(const char *pVerFilePath, CallBackUpdate callBackUpdate, CallBackProgress callBackProgress,

@@ -34,6 +34,18 @@ namespace Civilization.Tests
             for (int i = 0; i < count; i++) EngineHost.RunFrame(dt);
         }
 
+        /// <summary>Runs frames in real time until the condition holds, as the player does.</summary>
+        protected static bool RunUntil(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!done() && DateTime.UtcNow < end)
+            {
+                EngineHost.RunFrame(0.02f);
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
         protected static string ReadShared(string path)
         {
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))

@@ -19,11 +19,12 @@ namespace Civilization.Tests
         public void LauncherStartsLogsLanguageAndWord()
         {
             Launcher launcher = new GameObject("Launcher").AddComponent<Launcher>();
-            Frames(1);
-            Assert.True(launcher.IsDone);
+            Assert.True(RunUntil(() => launcher.IsDone));
             string log = ReadShared(Persistent + "/System.Log");
             Assert.Contains("Launcher language: English", log);
             Assert.Contains("Launch_Start = Starting the game", log);
+            System.Threading.Thread.Sleep(400);
+            Civilization.Lanuch.DownLoad.DownLoadAssetBundleManager.Instance.UnUpdate();
         }
 
         [Fact]

@@ -28,14 +28,16 @@ namespace Civilization.Lanuch.Utils
         }
 
         private const string SettingsPath = "Local/Config/Launch";
-        private static Dictionary<string, string> mSettings;
+        private static Dictionary<string, string> mSettings = new Dictionary<string, string>();
+        private static TextAsset mSource;
 
         private static string Get(string key)
         {
-            if (mSettings == null)
+            TextAsset ta = Resources.Load(SettingsPath, typeof(TextAsset)) as TextAsset;
+            if (ta != mSource)
             {
-                mSettings = new Dictionary<string, string>();
-                TextAsset ta = Resources.Load(SettingsPath, typeof(TextAsset)) as TextAsset;
+                mSource = ta;
+                mSettings.Clear();
                 if (ta != null)
                 {
                     foreach (string line in ta.text.Split('\n'))
