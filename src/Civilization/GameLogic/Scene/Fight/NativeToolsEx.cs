@@ -57,13 +57,19 @@ namespace Civilization.GameLogic.Scene.Fight
             SetBattleLogPath(logPath);
             NativeActorNotiveFuncs = new Dictionary<int, ReciveNativeMessageParamsHandler>();
             NativeTeamNotiveFuncs = new Dictionary<int, ReciveNativeMessageParamsHandler>();
-            // The native side keeps these delegates as function pointers. Method-group conversion
-            // makes a new delegate that nothing here holds, so a garbage collection can reclaim it
-            // while the native code still calls it.
-            NativeRegisterPrintCallbackFunc(OnNativeRequestPrintMessage);
-            NativeRegisterNativeMessageActorFunc(OnNativeReciveActorMessage);
-            NativeRegisterNativeMessageTeamFunc(OnNativeReciveTeamMessage);
+            // The native side keeps these delegates as function pointers, so the static fields
+            // hold them for as long as the native code may call them.
+            mPrintCallback = OnNativeRequestPrintMessage;
+            mActorCallback = OnNativeReciveActorMessage;
+            mTeamCallback = OnNativeReciveTeamMessage;
+            NativeRegisterPrintCallbackFunc(mPrintCallback);
+            NativeRegisterNativeMessageActorFunc(mActorCallback);
+            NativeRegisterNativeMessageTeamFunc(mTeamCallback);
         }
+
+        private static DebugLogHandle mPrintCallback;
+        private static BattleObjectMessageFromNative mActorCallback;
+        private static BattleObjectMessageFromNative mTeamCallback;
 
         /// <summary>
         /// 反初始化，记得调用，不然存在内存泄漏
