@@ -104,6 +104,11 @@ namespace UnityEngine
             if (!s_Ids.TryGetValue(name, out id)) s_Ids[name] = id = s_Ids.Count + 1;
             return id;
         }
+        internal static string NameOf(int id)
+        {
+            foreach (KeyValuePair<string, int> p in s_Ids) if (p.Value == id) return p.Key;
+            return "#" + id;
+        }
         public bool isSupported { get { return true; } }
         public int renderQueue { get; set; } = 2000;
         public static void SetGlobalFloat(string name, float value) { s_Globals[PropertyToID(name)] = value; }
@@ -143,7 +148,11 @@ namespace UnityEngine
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
         public string[] shaderKeywords { get { return new List<string>(m_Keywords).ToArray(); } set { m_Keywords.Clear(); foreach (string k in value) m_Keywords.Add(k); } }
         public bool HasProperty(string name) { return m_Props.ContainsKey(name) || name == "_Color" || name == "_MainTex"; }
-        public bool HasProperty(int id) { foreach (string k in m_Props.Keys) if (Shader.PropertyToID(k) == id) return true; return false; }
+        public bool HasProperty(int id) { return HasProperty(Shader.NameOf(id)); }
+        public float GetFloat(int id) { return GetFloat(Shader.NameOf(id)); }
+        public void SetFloat(int id, float value) { SetFloat(Shader.NameOf(id), value); }
+        public Color GetColor(int id) { return GetColor(Shader.NameOf(id)); }
+        public void SetColor(int id, Color value) { SetColor(Shader.NameOf(id), value); }
         private T Get<T>(string name, T def) { object v; return m_Props.TryGetValue(name, out v) && v is T ? (T)v : def; }
         public float GetFloat(string name) { return Get(name, 0f); }
         public void SetFloat(string name, float value) { m_Props[name] = value; }

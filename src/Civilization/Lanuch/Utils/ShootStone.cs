@@ -17,18 +17,8 @@ namespace Civilization.Lanuch.Utils
 
         public override void Destroy()
         {
+            // The base returns the object to its pool, or destroys it.
             base.Destroy();
-            if (gameObject != null)
-            {
-                if (prefabPools != null)
-                {
-                    prefabPools.PushItem(gameObject);
-                }
-                else
-                {
-                    Destroy(gameObject);
-                }
-            }
         }
 
         public override void CheckTimeLine()
@@ -41,9 +31,8 @@ namespace Civilization.Lanuch.Utils
                 if (explosionObj != null)
                 {
                     
-                    // Position is the local position, which matches the world landing spot only
-                    // when this object has no moved parent.
-                    shootPrefab = GameObject.Instantiate(explosionObj, transform.localPosition, Quaternion.identity) as GameObject;
+                    // The landing spot is the world position.
+                    shootPrefab = GameObject.Instantiate(explosionObj, transform.position, Quaternion.identity) as GameObject;
 
                     // Activated explicitly, since explosionObj may be an inactive template.
                     shootPrefab.SetActive(true);

@@ -142,9 +142,7 @@ namespace Civilization.Launch.Utils.Character
 				{
 					if (UpdateAnimation(multidireCharacter.GetAnimation(animationName, dire), multidireCharacter.GetSound(animationName)))
 					{
-						// This only changes facing if dire differs from the current direction and
-						// the throttle has elapsed.
-						Play(dire);
+						Play();
 					}
 					else
 					{

@@ -61,15 +61,14 @@ namespace Civilization.Launch.Utils.Character.Data
         }
 
         /// <summary>
-        /// Random.Range with int bounds excludes the maximum, so the last frame is never chosen.
-        /// For example, with 4 sprites the result is 0 to 2. Sprites must not be null, and an empty
-        /// array gives Range(0, -1).
+        /// Random.Range with int bounds excludes the maximum, so with 4 sprites the result is 0 to 3.
+        /// Sprites must not be null, and an empty array gives Range(0, 0).
         /// </summary>
         public void RandomIndex()
         {
             if (randomIndex)
             {
-                defaultFrameIndex = Random.Range(0, Sprites.Length-1);
+                defaultFrameIndex = Random.Range(0, Sprites.Length);
             }
         }
     }
