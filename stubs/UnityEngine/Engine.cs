@@ -448,6 +448,7 @@ namespace UnityEngine
             RunCoroutines(false);
             foreach (MonoBehaviour mb in s_Behaviours.ToArray()) if (mb.m_Started && mb.isActiveAndEnabled) Message(mb, "LateUpdate");
             Engine.LateFrame?.Invoke();
+            InputHost.EndFrame();
             RunCoroutines(true);
             foreach (KeyValuePair<Object, float> p in s_PendingDestroy.ToArray())
             {

@@ -43,7 +43,8 @@ namespace UnityEngine.UI.Extends
 	/// </summary>
 	public class CPressTimeButton : MonoBehaviour,
 	IPointerUpHandler,
-	IPointerDownHandler
+	IPointerDownHandler,
+	IPointerExitHandler
 	{
 
 		public class ClickEvent : UnityEvent { }
@@ -107,7 +108,7 @@ namespace UnityEngine.UI.Extends
             this.onCUp.Invoke();
         }
 		/// <summary>
-		/// No pointer-exit handler interface is declared, so this runs only when called directly.
+		/// A press that slides off the button does not fire.
 		/// </summary>
 		public void OnPointerExit(PointerEventData eventData)
         {

@@ -26,7 +26,7 @@ namespace UnityEngine.UI.Extends
         private State[] m_States;
         public State[] States { get { return m_States; } }
 
-        public int CurrentState { get; private set; }
+        public int CurrentState { get; private set; } = -1;
 
         [SerializeField]
         private int mDefaultState = 0;
@@ -52,8 +52,7 @@ namespace UnityEngine.UI.Extends
         /// <param name="state">切换状态的key值</param>
         public void SetState(int state)
         {
-            // CurrentState starts at 0, so SetState(0) does nothing until another state has been
-            // set.
+            // CurrentState starts at -1, so the first SetState always applies.
             if (m_States != null && CurrentState != state)
             {
                 for (int i = 0; i < m_States.Length; i++)

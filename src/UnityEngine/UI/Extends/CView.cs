@@ -1,5 +1,4 @@
 using UnityEngine;
-using Civilization.Launch.Pattern;
 
 namespace UnityEngine.UI.Extends{
     /// <summary>

@@ -51,6 +51,7 @@ namespace UnityEngine.UI.Extends
 			if (watcher == null) {
 				watcher = oFigure.AddComponent<EffectWatcher>();
 			}
+			watcher.Collect();
 
 			oEffect = oFigure.transform as RectTransform;
 			oEffect.gameObject.SetActive(false);

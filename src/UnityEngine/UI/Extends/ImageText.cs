@@ -149,6 +149,7 @@ namespace UnityEngine.UI.Extends
 
         protected override void Awake()
         {
+            base.Awake();
             mImageGraphic = transform.GetComponentInChildren<ImageGraphic>();
             if (mImageGraphic != null)
             {
@@ -488,15 +489,14 @@ namespace UnityEngine.UI.Extends
 
         protected string GetOutputText()
         {
-            // Assigning text calls SetVerticesDirty again, which runs this method again; the
-            // second pass has nothing left to replace.
-            text = text.Replace('\u00A0', ' ');
+            // Works on a copy, so text set by a localisation key keeps its key.
+            string source = text.Replace('\u00A0', ' ');
             s_TextBuilder.Length = 0;
             m_HrefInfos.Clear();
             int indexText = 0;
-            foreach (Match match in s_HrefRegex.Matches(text))
+            foreach (Match match in s_HrefRegex.Matches(source))
             {
-                s_TextBuilder.Append(text.Substring(indexText, match.Index - indexText));
+                s_TextBuilder.Append(source.Substring(indexText, match.Index - indexText));
                 Group nameGroup = match.Groups[1];
                 var hrefInfo = new HrefInfo
                 {
@@ -508,7 +508,7 @@ namespace UnityEngine.UI.Extends
                 s_TextBuilder.Append(match.Groups[2].Value);
                 indexText = match.Index + match.Length;
             }
-            s_TextBuilder.Append(text.Substring(indexText, text.Length - indexText));
+            s_TextBuilder.Append(source.Substring(indexText, source.Length - indexText));
             return s_TextBuilder.ToString();
         }
 
