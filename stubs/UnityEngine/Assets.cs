@@ -1,7 +1,8 @@
 // Stand-in for Unity's asset types and Resources: TextAsset, Texture/Texture2D (blank, of the
 // asset's size), Sprite, Font, Shader, Material, AnimationCurve. Resources.Load reads
 // Assets/Resources: text and bytes files as TextAssets, "<name>.asset.json" as a ScriptableObject,
-// "<name>.prefab.json" as a prefab GameObject, "<name>.png" as a blank texture or sprite.
+// "<name>.prefab.json" as a prefab GameObject, "<name>.png" as a blank texture or sprite of the
+// image's size, "<name>.ttf" as a font.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -289,6 +290,7 @@ namespace UnityEngine
                     if (File.Exists(baseName + ext)) return new TextAsset(File.ReadAllBytes(baseName + ext)) { name = name };
                 }
             }
+            if ((any || type == typeof(Font)) && File.Exists(baseName + ".ttf")) return new Font(name);
             if ((any || type.IsAssignableFrom(typeof(Texture2D)) || type == typeof(Sprite)) && (File.Exists(baseName + ".png") || File.Exists(baseName + ".jpg")))
             {
                 string file = File.Exists(baseName + ".png") ? baseName + ".png" : baseName + ".jpg";

@@ -89,6 +89,7 @@ namespace UnityEngine
         public void Play(string stateName) { m_Params["$state"] = stateName; }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; }

@@ -20,14 +20,7 @@ namespace Civilization.Tests
         {
             mAssets = Path.Combine(Persistent, "Assets");
             Directory.CreateDirectory(mAssets + "/Resources/s");
-            foreach (string n in new[] { "a", "b", "c", "d", "e" })
-            {
-                byte[] png = new byte[24];
-                new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }.CopyTo(png, 0);
-                png[19] = 8;
-                png[23] = 8;
-                File.WriteAllBytes(mAssets + "/Resources/s/" + n + ".png", png);
-            }
+            foreach (string n in new[] { "a", "b", "c", "d", "e" }) WritePng(mAssets + "/Resources/s/" + n + ".png", 8, 8);
             EngineHost.SetFolders(mAssets, Persistent);
         }
 
@@ -179,6 +172,20 @@ namespace Civilization.Tests
             AutoMoveMono.StartMoveAnimation(go, Vector3.zero, new Vector3(10, 0, 0), 1f, AutoMoveMono.ContinueTime.ONCE);
             Frames(60, 0.02f);
             Assert.True(new Vector3(10, 0, 0) == go.transform.localPosition);
+
+            GameObject label = new GameObject("label");
+            UnityEngine.UI.Image graphic = label.AddComponent<UnityEngine.UI.Image>();
+            AutoAlphaMono.StartScaleAnimation(label, AutoAlphaMono.ContinueTime.HALF, 0.4f, 1f, 0.2f);
+            Frames(5, 0.02f);
+            Assert.True(graphic.color.a < 1f && graphic.color.r == 1f);
+            Frames(30, 0.02f);
+            Assert.Equal(0.2f, graphic.color.a, 3);
+            AutoColor tint = label.AddComponent<AutoColor>();
+            tint.FormColor = Color.red;
+            tint.ToColor = Color.blue;
+            AutoColor.StartScaleAnimation(label, AutoColor.ContinueTime.QUARTER, 0.4f, 1f, 0f);
+            Frames(30, 0.02f);
+            Assert.True(graphic.color == Color.blue);
 
             GameObject glass = new GameObject("glass");
             MeshRendererHost(glass);

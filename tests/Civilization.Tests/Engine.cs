@@ -46,6 +46,17 @@ namespace Civilization.Tests
             return done();
         }
 
+        /// <summary>A blank PNG: the stand-in reads only its size.</summary>
+        protected static void WritePng(string path, int width, int height)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            byte[] png = new byte[24];
+            new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }.CopyTo(png, 0);
+            png[18] = (byte)(width >> 8); png[19] = (byte)width;
+            png[22] = (byte)(height >> 8); png[23] = (byte)height;
+            File.WriteAllBytes(path, png);
+        }
+
         protected static string ReadShared(string path)
         {
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
