@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Entry that forwards pointer events to delegates. A click that ends a drag is ignored through
 /// mIsDrag.
 /// </summary>
-public class LoopGridItem : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler, IBeginDragHandler, ISelectHandler, IEndDragHandler
+public class LoopGridItem : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler, IBeginDragHandler, ISelectHandler, IEndDragHandler, IPointerDownHandler, IPointerUpHandler
 {
 
     public MonoBehaviour[] mScripts;

@@ -1031,3 +1031,143 @@ namespace UnityEngine.UI
         public float scaleFactor { get; set; } = 1f;
     }
 }
+
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// Dragging moves the content; released, it glides on with its velocity, slowing by the
+    /// deceleration rate; Clamped and Elastic keep the content over the viewport. After each
+    /// LateUpdate, onValueChanged reports the normalized position whenever the content moved.
+    /// </summary>
+    public class ScrollRect : EventSystems.UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
+    {
+        public enum MovementType { Unrestricted, Elastic, Clamped }
+        [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
+
+        [SerializeField] private RectTransform m_Content;
+        [SerializeField] private RectTransform m_Viewport;
+        [SerializeField] private bool m_Horizontal = true;
+        [SerializeField] private bool m_Vertical = true;
+        [SerializeField] private MovementType m_MovementType = MovementType.Elastic;
+        [SerializeField] private bool m_Inertia = true;
+        [SerializeField] private float m_DecelerationRate = 0.135f;
+        [SerializeField] private float m_ScrollSensitivity = 1f;
+        [SerializeField] private ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
+        private Vector2 m_PointerStartLocal, m_ContentStartPosition, m_PrevPosition, m_Velocity;
+        private bool m_Dragging;
+
+        public RectTransform content { get { return m_Content; } set { m_Content = value; } }
+        public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
+        public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
+        public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
+        public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
+        public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
+        public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
+        public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
+        public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
+        public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
+        protected RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; } }
+
+        /// <summary>The content's rect in the viewport's space.</summary>
+        private Rect ContentInView()
+        {
+            Vector3[] corners = new Vector3[4];
+            m_Content.GetWorldCorners(corners);
+            Vector2 min = viewRect.InverseTransformPoint(corners[0]), max = viewRect.InverseTransformPoint(corners[2]);
+            return Rect.MinMaxRect(Mathf.Min(min.x, max.x), Mathf.Min(min.y, max.y), Mathf.Max(min.x, max.x), Mathf.Max(min.y, max.y));
+        }
+        private float Normalized(int axis)
+        {
+            Rect c = ContentInView(), v = viewRect.rect;
+            float hidden = c.size[axis] - v.size[axis];
+            return Mathf.Approximately(hidden, 0f) ? 0f : (v.min[axis] - c.min[axis]) / hidden;
+        }
+        private void SetNormalized(float value, int axis)
+        {
+            Rect c = ContentInView(), v = viewRect.rect;
+            float hidden = c.size[axis] - v.size[axis];
+            float target = v.min[axis] - value * hidden;
+            Vector2 p = m_Content.anchoredPosition;
+            p[axis] += target - c.min[axis];
+            SetContentAnchoredPosition(p);
+        }
+        public Vector2 normalizedPosition { get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); } set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; } }
+        public float horizontalNormalizedPosition { get { return m_Content != null ? Normalized(0) : 0f; } set { if (m_Content != null) SetNormalized(value, 0); } }
+        public float verticalNormalizedPosition { get { return m_Content != null ? Normalized(1) : 0f; } set { if (m_Content != null) SetNormalized(value, 1); } }
+
+        protected virtual void SetContentAnchoredPosition(Vector2 position)
+        {
+            if (!m_Horizontal) position.x = m_Content.anchoredPosition.x;
+            if (!m_Vertical) position.y = m_Content.anchoredPosition.y;
+            m_Content.anchoredPosition = position;
+        }
+        public virtual void OnInitializePotentialDrag(PointerEventData eventData) { m_Velocity = Vector2.zero; }
+        public virtual void OnBeginDrag(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null) return;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out m_PointerStartLocal);
+            m_ContentStartPosition = m_Content.anchoredPosition;
+            m_Dragging = true;
+        }
+        public virtual void OnDrag(PointerEventData eventData)
+        {
+            if (!m_Dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive()) return;
+            Vector2 local;
+            if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out local)) return;
+            SetContentAnchoredPosition(m_ContentStartPosition + (local - m_PointerStartLocal));
+        }
+        public virtual void OnEndDrag(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            m_Dragging = false;
+        }
+        public virtual void OnScroll(PointerEventData data)
+        {
+            if (m_Content == null) return;
+            Vector2 delta = data.scrollDelta * m_ScrollSensitivity;
+            delta.y *= -1f;
+            SetContentAnchoredPosition(m_Content.anchoredPosition + delta);
+        }
+        public virtual void StopMovement() { m_Velocity = Vector2.zero; }
+        protected virtual void LateUpdate()
+        {
+            if (m_Content == null) return;
+            float dt = Time.unscaledDeltaTime;
+            Vector2 position = m_Content.anchoredPosition;
+            if (!m_Dragging && m_Velocity != Vector2.zero)
+            {
+                if (m_Inertia)
+                {
+                    m_Velocity *= Mathf.Pow(m_DecelerationRate, dt);
+                    if (Mathf.Abs(m_Velocity.x) < 1f) m_Velocity.x = 0f;
+                    if (Mathf.Abs(m_Velocity.y) < 1f) m_Velocity.y = 0f;
+                    SetContentAnchoredPosition(position + m_Velocity * dt);
+                }
+                else m_Velocity = Vector2.zero;
+            }
+            if (m_MovementType != MovementType.Unrestricted) Clamp();
+            if (m_Dragging && m_Inertia && dt > 0f) m_Velocity = Vector2.Lerp(m_Velocity, (m_Content.anchoredPosition - m_PrevPosition) / dt, dt * 10f);
+            if (m_Content.anchoredPosition != m_PrevPosition)
+            {
+                m_OnValueChanged.Invoke(normalizedPosition);
+                m_PrevPosition = m_Content.anchoredPosition;
+            }
+        }
+        private void Clamp()
+        {
+            Rect c = ContentInView(), v = viewRect.rect;
+            Vector2 offset = Vector2.zero;
+            for (int axis = 0; axis < 2; axis++)
+            {
+                if (c.size[axis] <= v.size[axis]) offset[axis] = v.max[axis] - c.max[axis];
+                else if (c.min[axis] > v.min[axis]) offset[axis] = v.min[axis] - c.min[axis];
+                else if (c.max[axis] < v.max[axis]) offset[axis] = v.max[axis] - c.max[axis];
+            }
+            if (offset != Vector2.zero)
+            {
+                SetContentAnchoredPosition(m_Content.anchoredPosition + offset);
+                m_Velocity = Vector2.zero;
+            }
+        }
+    }
+}

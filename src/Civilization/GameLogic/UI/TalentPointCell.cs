@@ -135,6 +135,7 @@ namespace Civilization.GameLogic.UI
                 {
                     spriteName = "HeroTalentTree017";
                 }
+                mFrame.ChangeSprite(spriteName);
             }
         }
 

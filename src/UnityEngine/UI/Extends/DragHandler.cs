@@ -33,11 +33,10 @@ namespace UnityEngine.UI.Extends
             if (isDragging)
             {
                 // A fresh click, or the end of the first touch, while still marked as dragging
-                // forces the end of the drag. Passing null makes IsLeftTouch fail, so the logic is
-                // not called and isDragging stays true.
+                // forces the end of the drag, with no drop target under it.
                 if (Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended))
                 {
-                    OnEndDrag(null);
+                    OnEndDrag(new PointerEventData(EventSystem.current));
                 }
             }
         }
