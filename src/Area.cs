@@ -70,6 +70,7 @@ public class Area
     /// array return default Color (all zero), and a type value of 49 or more throws
     /// IndexOutOfRangeException.
     /// </summary>
+#if AREA_COLOR_FLAGS
     public static Color GetColorFlag(AreaType type)
     {
         if (s_ColorFlag == null)
@@ -96,6 +97,7 @@ public class Area
         }
         return s_ColorFlag[(int)type];
     }
+#endif
     public int regionID = -1;//区域ID
     public int subRegionID = -1;//区域ID
     public bool fogEnable = false; //迷雾启用标识

@@ -10,6 +10,17 @@ public class LayerSetting
     /// 渲染层 order 顺序
     /// </summary>
     public static int Order_TileLine = 0;
+
+    /// <summary>
+    /// Flags that a splat map pixel can carry.
+    /// </summary>
+    [System.Flags]
+    public enum LayerType
+    {
+        None = 0,
+        RiverType = 1,
+    }
+
     /// <summary>
     /// Sorting orders rise from tile lines to war fog. In Unity a higher order draws on top, so fog
     /// covers labels, resources and tile lines.

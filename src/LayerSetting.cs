@@ -135,7 +135,7 @@ public class LayerMaterailSetting : ScriptableObject
     {
         if (s_Ins == null)
         {
-            s_Ins = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(Civilization.Launch.Define.TileMapResDefine.LayerMaterailSettingPath) as LayerMaterailSetting;
+            s_Ins = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(Civilization.Launch.Define.TileMapResDefine.LayerMaterailSettingPath, null) as LayerMaterailSetting;
             if (s_Ins != null)
                 s_Ins.Init();
         }

@@ -1,4 +1,3 @@
-using Civilization.IO;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

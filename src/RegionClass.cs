@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Xml.Serialization;
 using System.IO;
 using graphs;
-using Civilization.Launch.Res;
 using Civilization.Launch.Define;
 using Civilization.Launch.Utils;
 

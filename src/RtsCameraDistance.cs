@@ -1,6 +1,5 @@
 using UnityEngine;
 using Civilization.Launch.Event;
-using DG.Tweening;
 
 /// <summary>
 /// 相机位置枚举类

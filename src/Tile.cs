@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Civilization.Launch.Data.Common;
 using Civilization.Launch.Helpers;
 using Civilization.Launch.Utils;
 using Civilization.Lanuch.Utils;
-using Civilization.Logic.Data.Common;
 
 
 /**
@@ -254,7 +252,7 @@ public class Tile
             }
             if (go == null)
             {
-                UnityEngine.Object asset                = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(prefabPath);
+                UnityEngine.Object asset                = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(prefabPath, null);
                 go                                      = GameObject.Instantiate(asset) as GameObject;
                 instanceID2Path.Add(go.GetInstanceID(), prefabPath);
             }
@@ -360,7 +358,7 @@ public class Tile
             }
             if (go == null)
             {
-	            UnityEngine.Object asset                = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(prefabPath);
+	            UnityEngine.Object asset                = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(prefabPath, null);
 	            go                                      = GameObject.Instantiate(asset) as GameObject;
                 instanceID2Path.Add(go.GetInstanceID(), prefabPath);
             }

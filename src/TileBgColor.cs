@@ -1,6 +1,7 @@
 public enum TileBgColor
 {
     None = 0,
+    Normal = None,
     Red,
     Blue,
     Yellow,

@@ -43,9 +43,33 @@ namespace UnityEngine
         public Vector2 texelSize { get { return new Vector2(1f / Mathf.Max(1, width), 1f / Mathf.Max(1, height)); } }
     }
 
+    /// <summary>Its pixels start blank (clear) and keep what is set on them.</summary>
     public class Texture2D : Texture
     {
         private static Texture2D s_White, s_Black;
+        private Color[] m_Pixels;
+        private Color[] Pixels { get { if (m_Pixels == null) m_Pixels = new Color[Mathf.Max(0, m_Width * m_Height)]; return m_Pixels; } }
+        public Color GetPixel(int x, int y)
+        {
+            if (m_Width == 0 || m_Height == 0) return Color.clear;
+            x = Mathf.Clamp(x, 0, m_Width - 1); y = Mathf.Clamp(y, 0, m_Height - 1);
+            return Pixels[y * m_Width + x];
+        }
+        public void SetPixel(int x, int y, Color color)
+        {
+            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
+            Pixels[y * m_Width + x] = color;
+        }
+        public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
+        public void SetPixels(Color[] colors)
+        {
+            if (colors.Length != Pixels.Length) throw new ArgumentException("Texture2D.SetPixels: size of data to be filled was larger than the size of data");
+            m_Pixels = (Color[])colors.Clone();
+        }
+        public Color32[] GetPixels32() { return Array.ConvertAll(Pixels, c => (Color32)c); }
+        public void Apply() { }
+        public void Apply(bool updateMipmaps) { }
+        public bool Resize(int width, int height) { m_Width = width; m_Height = height; m_Pixels = null; return true; }
         public TextureFormat format { get; private set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)

@@ -97,7 +97,7 @@ public static class Localization
     }
 }
 
-public static class NGUITools
+public static partial class NGUITools
 {
     public static void SetActive(GameObject go, bool state)
     {

@@ -1,5 +1,8 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace Civilization.Lanuch.Utils
 {
@@ -67,6 +70,23 @@ namespace Civilization.Lanuch.Utils
         public static int GenerateKey(this int first, int second)
         {
             return Mergeint(first, second);
+        }
+
+        /// <summary>
+        /// True while the pointer is over a UI element that takes raycasts.
+        /// </summary>
+        public static bool IsPointerOverUIObject()
+        {
+            EventSystem eventSystem = EventSystem.current;
+            if (eventSystem == null)
+            {
+                return false;
+            }
+            PointerEventData data = new PointerEventData(eventSystem);
+            data.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            List<RaycastResult> results = new List<RaycastResult>();
+            eventSystem.RaycastAll(data, results);
+            return results.Count > 0;
         }
 
         /// <summary>
