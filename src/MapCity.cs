@@ -145,8 +145,13 @@ public class MapCity
 
     public static MapCity Get( ushort p_Index )
     {
-        if (m_CityMap.ContainsKey(p_Index))
-            return m_CityMap[p_Index];
+        // Cities are keyed by their area's centre, as New keys them.
+        Area area = TileMap.list[0].mapData.GetAreaByIndex(p_Index);
+        if (area == null)
+            return null;
+        uint p_Key = (uint)(area.center.y * 99999 + area.center.x);
+        if (m_CityMap.ContainsKey(p_Key))
+            return m_CityMap[p_Key];
         return null;
     }
 
@@ -436,6 +441,9 @@ public class MapCity
             return;
         
         root = tile.GetCityRoot();
+        // Released with its tile.
+        tile.onInvisibleHandler -= OnTileInvisible;
+        tile.onInvisibleHandler += OnTileInvisible;
 
         byte building = 0;
         float x = 0 , y = 0;

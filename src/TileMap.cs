@@ -688,7 +688,7 @@ public class TileMap : MonoBehaviour
             layers.Add(panelGo);
             if (i < TileMapData.MaxTerrainLayer)
             {
-                layerTextures.Add(null);
+                layerTextures.Add(DelegateProxy.Instance.OnLoadAsset(TileMapResDefine.TileMapBitmapLayer + i.ToString("00"), null) as Texture2D);
             }
         }
 
@@ -1109,7 +1109,7 @@ public class TileMap : MonoBehaviour
             // rebuilt from the camera centre, then from each custom view point.
             Regin.ReCheckVisible(this);
             visibleRegions.Clear();
-            UpdateView(camCenterUIPos);
+            tempfreeRectangle = UpdateView(camCenterUIPos);
             freeRts.Clear();
             freeRts.Add(tempfreeRectangle);
             for (int i = 0; i < customViewPoints.Count; ++i)

@@ -2,7 +2,7 @@
 // asset's size), Sprite, Font, Shader, Material, AnimationCurve. Resources.Load reads
 // Assets/Resources: text and bytes files as TextAssets, "<name>.asset.json" as a ScriptableObject,
 // "<name>.prefab.json" as a prefab GameObject, "<name>.png" as a blank texture or sprite of the
-// image's size, "<name>.ttf" as a font.
+// image's size, "<name>.ttf" as a font, "<name>.mat" (the shader's name) as a material.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -315,6 +315,7 @@ namespace UnityEngine
                 }
             }
             if ((any || type == typeof(Font)) && File.Exists(baseName + ".ttf")) return new Font(name);
+            if ((any || type == typeof(Material)) && File.Exists(baseName + ".mat")) return new Material(Shader.Find(File.ReadAllText(baseName + ".mat").Trim())) { name = name };
             if ((any || type.IsAssignableFrom(typeof(Texture2D)) || type == typeof(Sprite)) && (File.Exists(baseName + ".png") || File.Exists(baseName + ".jpg")))
             {
                 string file = File.Exists(baseName + ".png") ? baseName + ".png" : baseName + ".jpg";

@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Civilization.Lanuch.DownLoad;
+using Civilization.Launch.Define;
 using Civilization.Launch.Helpers;
 using Civilization.Launch.Utils;
 
@@ -10,7 +11,8 @@ namespace Civilization.Launch
     /// The first scene's component: starts logging, reads the launcher's paths and words, and
     /// hands the launch code's asset, sprite, shader, instantiate and UI-string requests to the
     /// engine through DelegateProxy, then checks for an update at the address of the launcher's
-    /// settings (a folder, relative to the project) and downloads it when one is waiting.
+    /// settings (a folder, relative to the project) and downloads it when one is waiting. Then it
+    /// loads the world map's data, checks its versions and opens the map at its start tile.
     /// </summary>
     public class Launcher : MonoBehaviour
     {
@@ -19,6 +21,16 @@ namespace Civilization.Launch
         public const string WordDownload = "Launch_Update_Download";
         public const string WordDone = "Launch_Update_Done";
         public const string WordError = "Launch_Update_Error";
+        public const string WordMap = "Launch_Map";
+
+        /// <summary>
+        /// The data tile the map opens at (the map data shipped under Assets holds it).
+        /// </summary>
+        public const int MapStartX = 32;
+        public const int MapStartY = 32;
+
+        private int mMapLoads;
+        private TileMap mTileMap;
 
         /// <summary>
         /// True once the launcher has nothing left to do.
@@ -69,6 +81,62 @@ namespace Civilization.Launch
                 return;
             }
             Report(WordDone, "version", DownLoadAssetBundleManager.Instance.GetServerVersion());
+            OpenWorldMap();
+        }
+
+        private void OpenWorldMap()
+        {
+            TileMapResDefine.InitPath();
+            mMapLoads = 0;
+            MapResInitManager.INSTANCE.RegionClassCall(OnMapDataLoaded);
+            MapResInitManager.INSTANCE.TileMapDataCall(OnMapDataLoaded);
+            MapResInitManager.INSTANCE.MapDataABCall(OnMapDataLoaded);
+        }
+
+        private void OnMapDataLoaded()
+        {
+            if (++mMapLoads < 3)
+            {
+                return;
+            }
+            int version = MapResInitManager.INSTANCE.CheckThreeVerion();
+            Report(WordMap, "data version", version);
+            if (version < 0)
+            {
+                IsDone = true;
+                return;
+            }
+            // The scene objects the map looks for: the NGUI root, the UI space (rotated with the
+            // map) holding the panels, and a camera with the RTS camera controls.
+            GameObject root = new GameObject("UIRoot");
+            root.AddComponent<UIRoot>();
+            root.transform.localScale = Vector3.one * 0.01f;
+            GameObject space = new GameObject("UISpaceRotation");
+            space.transform.SetParent(root.transform, false);
+            space.transform.localRotation = Quaternion.Euler(0f, 0f, TileMap.mapRotAngle);
+            GameObject panels = new GameObject("PanelRoot");
+            panels.transform.SetParent(space.transform, false);
+            GameObject cameraGo = new GameObject("MapCamera");
+            Camera mapCamera = cameraGo.AddComponent<Camera>();
+            cameraGo.AddComponent<RtsCamera>();
+            cameraGo.AddComponent<RtsCameraMouse>();
+            mTileMap = new GameObject("TileMap").AddComponent<TileMap>();
+            mTileMap.mCamera = mapCamera;
+            mTileMap.panelRoot = panels;
+            mTileMap.OnInitFinish = OnMapInitFinish;
+        }
+
+        private void OnMapInitFinish()
+        {
+            int tileX = 0, tileY = 0;
+            mTileMap.GetTileCoordByData(MapStartX, MapStartY, ref tileX, ref tileY);
+            mTileMap.MoveAndLookAtTileImmediately(tileX, tileY);
+            int layers = 0;
+            foreach (Tile tile in Tile.allocateTiles.Values)
+            {
+                layers += tile.layerDisplays.Count;
+            }
+            Report(WordMap, "visible regions", mTileMap.visibleRegions.Count, "tiles", Tile.allocateTiles.Count, "terrain widgets", layers);
             IsDone = true;
         }
 
