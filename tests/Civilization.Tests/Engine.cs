@@ -19,6 +19,7 @@ namespace Civilization.Tests
         protected EngineTest()
         {
             EngineHost.Reset();
+            TileMap.Clear();
             AndroidJavaHost.Clear();
             Persistent = Path.Combine(Path.GetTempPath(), "civ-tests-" + Guid.NewGuid().ToString("N"));
             EngineHost.SetFolders(Path.Combine(Root, "Assets"), Persistent);
@@ -27,6 +28,7 @@ namespace Civilization.Tests
         public virtual void Dispose()
         {
             EngineHost.Reset();
+            TileMap.Clear();
         }
 
         protected static void Frames(int count, float dt = 0.02f)

@@ -8,14 +8,13 @@ public class RtsCamera : MonoBehaviour
     public float Distance = 7f;
     public float MinDistance = 2f;
     public float MaxDistance = 7f;
-    /// <summary>Seconds a jump that does not snap takes.</summary>
-    public float JumpTime = 0.3f;
+    /// <summary>How fast (world units a second) a jump that does not snap moves the target.</summary>
+    public float JumpSpeed = 30f;
     public GameObject CameraTarget;
     public bool moving { get; private set; }
 
     private Transform mFollow;
-    private Vector3 mJumpFrom, mJumpTo;
-    private float mJumpElapsed;
+    private Vector3 mJumpTo;
 
     /// <summary>Makes the target at the point the camera looks at.</summary>
     public void Init()
@@ -35,9 +34,7 @@ public class RtsCamera : MonoBehaviour
             Place();
             return;
         }
-        mJumpFrom = CameraTarget.transform.position;
         mJumpTo = toPosition;
-        mJumpElapsed = 0f;
         moving = true;
     }
 
@@ -80,10 +77,8 @@ public class RtsCamera : MonoBehaviour
         if (mFollow != null) CameraTarget.transform.position = mFollow.position;
         else if (moving)
         {
-            mJumpElapsed += Time.deltaTime;
-            float t = JumpTime > 0f ? Mathf.Clamp01(mJumpElapsed / JumpTime) : 1f;
-            CameraTarget.transform.position = Vector3.Lerp(mJumpFrom, mJumpTo, Mathf.SmoothStep(0f, 1f, t));
-            if (t >= 1f) moving = false;
+            CameraTarget.transform.position = Vector3.MoveTowards(CameraTarget.transform.position, mJumpTo, JumpSpeed * Time.deltaTime);
+            if (CameraTarget.transform.position == mJumpTo) moving = false;
         }
         Place();
     }
