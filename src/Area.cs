@@ -127,6 +127,7 @@ public class Area
         {
             if (m_Center != value)
             {
+                m_Center = value;
             }
         }
     }

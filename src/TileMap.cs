@@ -441,6 +441,11 @@ public class TileMap : MonoBehaviour
     {
         ConnectElementData data = ConnectElementData.Get(null, null);
         BuildOceanConnection();
+        navMeshMgr = new NavMeshManager();
+        foreach (Area area in mapData.areas.Values)
+        {
+            navMeshMgr.AddSite(area);
+        }
     }
     public MapConnectElementBase GetConnectElement(int index)
     {
