@@ -122,8 +122,8 @@ namespace Civilization.Tests
         {
             new GameObject("Launcher").AddComponent<Civilization.Launch.Launcher>();
             Civilization.Launch.Define.TileMapResDefine.InitPath();
-            Texture2D splats = SplatsMap.GetTexture();
-            splats.SetPixel(3, 60, LayerSetting.E_River_Color);
+            // The pixels are cached once per run, so the test writes into the cache.
+            SplatsMap.GetPixels()[60 * 64 + 3] = LayerSetting.E_River_Color;
             SplatsMap.PreProcess();
             Assert.Equal((byte)LayerSetting.LayerType.RiverType, SplatsMap.GetFlag(3, 3));
             Assert.Equal((byte)LayerSetting.LayerType.RiverType, SplatsMap.GetFlagFlip(3, 60));
