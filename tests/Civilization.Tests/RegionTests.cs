@@ -41,8 +41,8 @@ namespace Civilization.Tests
                 Assert.Equal(e.midpoint, e.path0[e.path0.Count - 1]);
                 Assert.Equal(e.v1.point, e.path1[0]);
                 Assert.NotEmpty(e.path);
+                Assert.NotSame(graphs.NoisyEdge.path0, e.path0);
             }
-            Assert.NotSame(vr.edges[0].path0, graphs.NoisyEdge.path0);
 
             Texture2D lines = new Texture2D(64, 64);
             vr.RastLine(lines);
