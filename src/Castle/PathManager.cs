@@ -14,12 +14,13 @@ namespace Castle.Pathfinding
         }
 
         /// <summary>
-        /// The areas from the first to the last, both included; empty when there is no path.
+        /// The areas from the first to the last, both included; empty when there is no path or
+        /// both are the same area.
         /// </summary>
         public static List<Area> CalculatePath(Area from, Area to)
         {
             List<Area> path = new List<Area>();
-            if (from == null || to == null || !Passable(to))
+            if (from == null || to == null || from == to || !Passable(to))
             {
                 return path;
             }
@@ -69,7 +70,7 @@ namespace Castle.Pathfinding
                     }
                 }
             }
-            if (to != from && to.previous == null)
+            if (to.previous == null)
             {
                 return path;
             }

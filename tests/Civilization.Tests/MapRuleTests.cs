@@ -52,6 +52,8 @@ namespace Civilization.Tests
             List<IntVector2> closest = map.RequestPathClosest(new IntVector2(10, 10), new IntVector2(50, 50));
             Assert.Equal(new IntVector2(50, 50), closest[closest.Count - 1]);
             Assert.True(map.PathComplete(closest, new IntVector2(50, 50)));
+            Assert.Equal(new[] { new IntVector2(10, 10), new IntVector2(12, 14) },
+                map.RequestPathClosest(new IntVector2(10, 10), new IntVector2(12, 14)));
 
             map.SetAreaBlock(2, true);
             Assert.Equal(3, map.RequestPath((ushort)4, (ushort)1)[1].index);
