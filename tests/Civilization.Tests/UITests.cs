@@ -54,7 +54,7 @@ namespace Civilization.Tests
 
         protected static PointerEventData Pointer(Vector2 position)
         {
-            return new PointerEventData(EventSystem.current) { position = position, button = PointerEventData.InputButton.Left };
+            return new PointerEventData(EventSystem.current) { position = position, button = PointerEventData.InputButton.Left, pointerId = 0 };
         }
 
         protected static void Click(GameObject go)

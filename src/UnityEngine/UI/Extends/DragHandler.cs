@@ -36,7 +36,7 @@ namespace UnityEngine.UI.Extends
                 // forces the end of the drag, with no drop target under it.
                 if (Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended))
                 {
-                    OnEndDrag(new PointerEventData(EventSystem.current));
+                    OnEndDrag(new PointerEventData(EventSystem.current) { pointerId = 0 });
                 }
             }
         }
