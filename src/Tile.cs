@@ -970,7 +970,7 @@ public class Tile
             this.innerCorners.Add(dir, tSprite);
         }
 
-        if (area.lineAtlas != null)
+        if (area != null && area.lineAtlas != null)
         {
             tSprite.atlas               = area.lineAtlas;
         }
@@ -1045,7 +1045,7 @@ public class Tile
             this.cornerBlocks.Add(name, tSprite);
         }
 
-        if (area.lineAtlas != null)
+        if (area != null && area.lineAtlas != null)
         {
             tSprite.atlas               = area.lineAtlas;
         }

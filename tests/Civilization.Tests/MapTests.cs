@@ -74,6 +74,9 @@ namespace Civilization.Tests
             Assert.NotNull(res.resDisplay.atlas);
             Assert.Null(TileAtData(map, 40, 40 + 64));
 
+            LookAtData(map, 32, 56);
+            Assert.Equal(0, TileAtData(map, 32, 64).areaID);
+
             LookAtData(map, 32, 600);
             Assert.Null(TileAtData(map, 20, 20));
             Tile far = TileAtData(map, 32, 600);
