@@ -93,14 +93,21 @@ namespace Civilization.Tests
             Assert.True(hero.transform.rotation == GameDefine.QUATERNION_180);
             Frames(3, 0.15f);
             Assert.Equal(new[] { "end Hero(Clone)", "key hit", "sound step", "end Hero(Clone)" }, events.ToArray());
+            actor.Play(Vector3.zero, Vector3.left, ActorController.CHARACTER_STAND);
+            Frames(3, 0.15f);
+            Assert.False(actor.isPlaying);
+            actor.Play(Vector3.zero, Vector3.left, ActorController.CHARACTER_RUN);
+            Frames(1, 0.15f);
+            Assert.Equal("d", renderer.sprite.name);
 
             actor.SetGrey(true);
             Assert.True(renderer.material.IsGray());
             actor.SetGrey(false);
             Assert.False(renderer.material.IsGray());
+            int count = events.Count;
             actor.Destroy();
             Frames(3, 0.15f);
-            Assert.Equal(4, events.Count);
+            Assert.Equal(count, events.Count);
 
             File.WriteAllText(mAssets + "/Resources/Troop.prefab.json", "{\"components\":[{\"$type\":\"UnityEngine.SpriteRenderer\"},{\"$type\":\"Civilization.Launch.Utils.SpriteAnimation\"},{\"$type\":\"Civilization.Launch.Utils.Character.Data.NonoDirData\",\"Animations\":[{\"Name\":\"build\",\"Sprites\":[\"s/d\",\"s/e\"]},{\"Name\":\"Idle\",\"Sprites\":[\"s/a\"]}]}]}");
             GameObject troop = Object.Instantiate(Resources.Load<GameObject>("Troop"));

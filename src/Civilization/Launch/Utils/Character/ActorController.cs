@@ -87,9 +87,16 @@ namespace Civilization.Launch.Utils.Character
 				AnimationName = animationName;
 				// The animation is reloaded only when the name changes. Facing toward tPos is
 				// applied every call and may reload it for a new direction.
-				if (multidireCharacter != null && !UpdateAnimation(multidireCharacter.GetAnimation(animationName, direction), multidireCharacter.GetSound(animationName)))
+				if (multidireCharacter != null)
 				{
-					LogHelper.LogWarning("UpdateAnimation failed. ", multidireCharacter.name, " direction = ", direction, " animationName = ", AnimationName);
+					if (UpdateAnimation(multidireCharacter.GetAnimation(animationName, direction), multidireCharacter.GetSound(animationName)))
+					{
+						Play();
+					}
+					else
+					{
+						LogHelper.LogWarning("UpdateAnimation failed. ", multidireCharacter.name, " direction = ", direction, " animationName = ", AnimationName);
+					}
 				}
 			}
 			Play(cPos, tPos);
