@@ -430,11 +430,13 @@ namespace UnityEngine
         {
             Time.Advance(deltaTime);
             s_FixedAccumulator += Time.deltaTime;
+            Time.inFixedTimeStep = true;
             while (s_FixedAccumulator >= Time.fixedDeltaTime)
             {
                 s_FixedAccumulator -= Time.fixedDeltaTime;
                 foreach (MonoBehaviour mb in s_Behaviours.ToArray()) if (mb.m_Started && mb.isActiveAndEnabled) Message(mb, "FixedUpdate");
             }
+            Time.inFixedTimeStep = false;
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
             {
                 if (mb.m_Awoken && !mb.m_Started && !mb.m_Destroyed && mb.isActiveAndEnabled)

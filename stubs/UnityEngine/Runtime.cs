@@ -9,7 +9,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
+        /// <summary>Inside FixedUpdate it is fixedDeltaTime, as in Unity.</summary>
+        public static float deltaTime { get { return inFixedTimeStep ? fixedDeltaTime : s_DeltaTime; } private set { s_DeltaTime = value; } }
+        private static float s_DeltaTime;
+        public static bool inFixedTimeStep { get; internal set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }

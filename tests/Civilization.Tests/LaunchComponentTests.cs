@@ -66,11 +66,11 @@ namespace Civilization.Tests
             FmodUI fmod = new GameObject("fmod").AddComponent<FmodUI>();
             bool called = false;
             fmod.SetCallBack(() => called = true);
-            Frames(1);
+            Frames(1, 1f / 30);
             Assert.Equal("FmodPanel(Clone)", uiCamera.transform.GetChild(0).name);
-            Frames(45);
+            Frames(27, 1f / 30);
             Assert.False(called);
-            Frames(10);
+            Frames(4, 1f / 30);
             Assert.True(called);
             Assert.Equal(0, uiCamera.transform.childCount);
 
