@@ -228,10 +228,12 @@ int IsNeedUpdate_U3D(char *strCurVer, char *strLatestVer, int *iAppCurVer, uint3
     if (!g_inited)
         return -1;
     snprintf(path, sizeof path, "%s/version.ini", g_local);
-    if (!read_first_line(path, local, sizeof local) || !read_server(latest, all, &count))
-        return -1;
+    local[0] = latest[0] = 0;
+    int read = read_first_line(path, local, sizeof local) & read_server(latest, all, &count);
     snprintf(strCurVer, 32, "%s", local);
     snprintf(strLatestVer, 32, "%s", latest);
+    if (!read)
+        return -1;
     *iAppCurVer = atoi(local);
     pending(local, all, count, todo, &total);
     *nLen = total;

@@ -74,6 +74,13 @@ namespace Civilization.Tests
             Assert.True(RunUntil(() => mEvents.Exists(e => e.StartsWith("error"))));
             Assert.Equal("error 404", mEvents.Find(e => e.StartsWith("error")));
             Assert.False(File.Exists(Persistent + "/missing.pkg"));
+
+            mEvents.Clear();
+            Check(Path.Combine(Persistent, "nowhere"));
+            Assert.True(RunUntil(() => mEvents.Count > 0));
+            Assert.Equal("error 101", mEvents[0]);
+            Assert.Equal("1.0.0", DownLoadAssetBundleManager.Instance.GetLocalVersion());
+            Assert.Equal("", DownLoadAssetBundleManager.Instance.GetServerVersion());
         }
 
         [Fact]
