@@ -382,8 +382,7 @@ namespace Civilization.Tests
         [Fact]
         public void TouchEffectReplaysAtTheTouch()
         {
-            Directory.CreateDirectory(Assets + "/Resources/Local/Prefabs/UI");
-            File.WriteAllText(Assets + "/Resources/Local/Prefabs/UI/ui_dianji.prefab.json", "{\"name\":\"ui_dianji\",\"rectTransform\":true,\"components\":[{\"$type\":\"NcUIDelayActive\",\"m_fDelayTime\":0.2},{\"$type\":\"UnityEngine.ParticleSystem\"}],\"children\":[{\"name\":\"ring\",\"rectTransform\":true}]}");
+            EngineHost.SetFolders(Path.Combine(Root, "Assets"), Persistent);
             GameObject cam = new GameObject("UICamera");
             cam.tag = "UICamera";
             new GameObject("touch").AddComponent<CameraTouchEffect>();
