@@ -313,6 +313,26 @@ public class Area
                 }
             }
         }
+        // The path starts at the first border point and steps to a flagged side neighbour not yet
+        // on it, trying up, down, left and right in that order, until there is none.
+        bool[] used = new bool[edge_points.Count];
+        int current = edge_points.Count > 0 ? 0 : -1;
+        while (current >= 0)
+        {
+            IntVector2 p = edge_points[current];
+            byte side = flags[current];
+            used[current] = true;
+            points.Add(p);
+            IntVector2[] sides = { new IntVector2(p.x, p.y + 1), new IntVector2(p.x, p.y - 1), new IntVector2(p.x - 1, p.y), new IntVector2(p.x + 1, p.y) };
+            current = -1;
+            for (int s = 0; s < sides.Length && current < 0; s++)
+            {
+                if ((side & (0x8 >> s)) != 0 && !used[edge_points.IndexOf(sides[s])])
+                {
+                    current = edge_points.IndexOf(sides[s]);
+                }
+            }
+        }
         return points;
     }
 

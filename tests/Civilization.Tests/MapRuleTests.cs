@@ -61,6 +61,11 @@ namespace Civilization.Tests
             Assert.Empty(map.RequestPath((ushort)1, (ushort)4));
             map.SetAreaBlock(3, false);
             Assert.Equal(3, map.RequestPath((ushort)1, (ushort)4).Count);
+            Area first = map.mapData.GetAreaByIndex(1);
+            first.ShowEdge();
+            Assert.Equal(first.GetOutEdgePoints().Count, GameObject.Find("Line").GetComponent<LineRenderer>().positionCount);
+            List<IntVector2> edge = first.GetOrderedOutEdgePoints();
+            for (int i = 1; i < edge.Count; i++) Assert.Equal(1, IntVector2.Distance2(edge[i - 1], edge[i]));
             map.SetOceanLink(4, false);
             Assert.True(map.mapData.GetAreaByIndex(4).linkOcean);
         }
