@@ -41,10 +41,12 @@ namespace Civilization.Tests
             LoopGridItem mid = used.Find(d => (int)d.item.oData == 5).item;
             Assert.Equal(Vector3.zero, used.Find(d => d.item == mid).spreadPos);
             Assert.Equal(new Vector3(0, 80, 0), used.Find(d => (int)d.item.oData == 4).spreadPos);
+            LoopGridItem top = used.Find(d => (int)d.item.oData == 1).item;
 
             scroll.content.anchoredPosition = new Vector2(0, 240);
             Frames(2);
-            Assert.Contains(grid.GetCurrentTransList, d => (int)d.item.oData > (int)used[used.Count - 1].item.oData || d.item.oData is int && (int)d.item.oData >= 8);
+            Assert.Equal(new object[] { 4, 5, 6, 7, 8, 9, 10, 11, 12 }, grid.GetCurrentTransList.ConvertAll(d => d.item.oData));
+            Assert.Equal(12, top.oData);
 
             List<string> events = new List<string>();
             LoopGridItem other = grid.GetCurrentTransList[grid.GetCurrentTransList.Count - 1].item;
