@@ -75,6 +75,8 @@ namespace Civilization.Tests
             GameObject viewGo = UI("viewport");
             RectTransform viewport = viewGo.GetComponent<RectTransform>();
             viewport.sizeDelta = new Vector2(400, 200);
+            CScrollRect scroll = viewGo.AddComponent<CScrollRect>();
+            scroll.movementType = ScrollRect.MovementType.Unrestricted;
             GameObject cellPrefab = UI("cell");
             cellPrefab.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
             GameObject elementPrefab = UI("element");
@@ -93,6 +95,8 @@ namespace Civilization.Tests
             group.PrefabPool = cells;
             group.ElementPool = elements;
             group.viewPort = viewport;
+            group.scrollRect = scroll;
+            scroll.content = groupGo.GetComponent<RectTransform>();
             viewGo.SetActive(true);
             groupGo.SetActive(true);
             group.SetCellClass<Card>();
@@ -103,9 +107,20 @@ namespace Civilization.Tests
             Assert.True(shown.Count > 0 && shown.Count < values.Count);
             Assert.Equal("a", shown[0].Value);
             Assert.All(shown, c => Assert.Equal(1, c.Inits));
-            float first = group.transform.GetChild(1).GetComponent<RectTransform>().anchoredPosition.x;
-            float second = group.transform.GetChild(2).GetComponent<RectTransform>().anchoredPosition.x;
-            Assert.NotEqual(first, second);
+            Element a = group.transform.Find("0").GetComponent<Element>();
+            PointerEventData sideways = Pointer(new Vector2(400, 400));
+            sideways.delta = new Vector2(10, 0);
+            ExecuteEvents.Execute(a.drag, sideways, ExecuteEvents.beginDragHandler);
+            sideways.position = new Vector2(500, 400);
+            ExecuteEvents.Execute(a.drag, sideways, ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(a.drag, sideways, ExecuteEvents.endDragHandler);
+            Assert.Equal(100f, scroll.content.anchoredPosition.x);
+            // The panel lays the cards out again as the list moves. The first card is now 100 right
+            // of the centre: its curve value is (200 + 100) / 400 = 0.75, so the second starts at 75.
+            group.CalculateLayout();
+            Assert.Equal(75f, group.transform.Find("1").GetComponent<Element>().anchoredPosition.x, 3);
+            Assert.Equal("c", shown[2].Value);
+            Assert.Same(cells.transform, shown[2].transform.parent);
 
             group.ClearCells();
             Assert.Empty(groupGo.GetComponentsInChildren<Card>());
