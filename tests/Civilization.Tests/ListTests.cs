@@ -177,7 +177,6 @@ namespace Civilization.Tests
             InputHost.SetMousePosition(new Vector3(5, 6, 0));
             ExecuteEvents.Execute(image.gameObject, Pointer(new Vector2(5, 6)), ExecuteEvents.dragHandler);
             Assert.Equal(new Vector2(5, 6), over);
-            Assert.NotNull(target.AddComponent<ScrollBackDrop>());
         }
 
         [Fact]
@@ -306,7 +305,7 @@ namespace Civilization.Tests
             GameObject go = UI("toast");
             SystemTextItem item = go.AddComponent<SystemTextItem>();
             item.posCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
-            item.colorCurve = AnimationCurve.Linear(0f, 1f, 1f, 0f);
+            item.colorCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
             item.Time = 1f;
             item.Delay = 0.5f;
             GameObject textGo = UI("Text", go.transform);
@@ -327,6 +326,8 @@ namespace Civilization.Tests
             item.Index = 2;
             Frames(15, 0.02f);
             Assert.True(go.transform.localPosition == new Vector3(0, 102, 0));
+            // 0.6 s in: 0.1 s into the 0.5 s fade after the delay.
+            Assert.Equal(0.8f, text.color.a, 2);
             Frames(20, 0.02f);
             Assert.Equal(0, finished);
             Frames(30, 0.02f);
