@@ -42,13 +42,14 @@ namespace Civilization.Tests
             anim.sound = new AnimationSound { Index = 1 };
             List<int> events = new List<int>();
             foreach (int id in new[] { 95001, 95002, 95003, 95004 }) anim.AddEventListener(id, e => events.Add(e.type));
-            List<string> shown = new List<string>();
-            for (int i = 0; i < 5; i++)
+            // Frames of 0.03 s against the 0.1 s period: the sprite changes every fourth frame.
+            string shown = "";
+            for (int i = 0; i < 17; i++)
             {
-                EngineHost.RunFrame(0.15f);
-                shown.Add(renderer.sprite.name);
+                EngineHost.RunFrame(0.03f);
+                shown += renderer.sprite.name;
             }
-            Assert.Equal(new[] { "a", "b", "c", "a", "b" }, shown.ToArray());
+            Assert.Equal("aaaabbbbccccaaaab", shown);
             Assert.Equal(new[] { 95004, 95003, 95001, 95004 }, events.ToArray());
 
             anim.Pause();
