@@ -65,7 +65,7 @@ namespace Civilization.Tests
             Assert.Equal("a", renderer.sprite.name);
         }
 
-        private const string Clips = "[{\"Name\":\"Stand\",\"Sprites\":[\"s/a\",\"s/b\"],\"framerate\":10,\"loop\":false},{\"Name\":\"Run\",\"Sprites\":[\"s/c\",\"s/d\",\"s/e\"],\"framerate\":10,\"keyEvent\":true,\"keyIndex\":1,\"keyValue\":\"hit\"}]";
+        private const string Clips = "[{\"Name\":\"Stand\",\"Sprites\":[\"s/a\",\"s/b\"],\"framerate\":10,\"loop\":false},{\"Name\":\"Run\",\"randomIndex\":true,\"Sprites\":[\"s/c\",\"s/d\",\"s/e\"],\"framerate\":10,\"keyEvent\":true,\"keyIndex\":1,\"keyValue\":\"hit\"}]";
 
         [Fact]
         public void CharacterControllersPlayNamedClipsByFacing()
@@ -101,6 +101,19 @@ namespace Civilization.Tests
             Frames(1, 0.15f);
             Assert.Equal("d", renderer.sprite.name);
 
+            // Scene NPCs start their clip at a random frame, the last one included.
+            Random.InitState(3);
+            HashSet<string> starts = new HashSet<string>();
+            for (int i = 0; i < 10; i++)
+            {
+                GameObject npc = Object.Instantiate(Resources.Load<GameObject>("Hero"));
+                MultiDirNpcController controller = new MultiDirNpcController(npc.GetComponent<MultidireData>());
+                controller.Init();
+                controller.AutoPlay();
+                starts.Add(npc.GetComponent<SpriteRenderer>().sprite.name);
+            }
+            Assert.Contains("e", starts);
+
             actor.SetGrey(true);
             Assert.True(renderer.material.IsGray());
             actor.SetGrey(false);
@@ -116,13 +129,20 @@ namespace Civilization.Tests
             fighting.Init();
             fighting.AutoPlay();
             Assert.Equal("d", troop.GetComponent<SpriteRenderer>().sprite.name);
-            NoDirController idle = new NoDirController(Object.Instantiate(Resources.Load<GameObject>("Troop")).GetComponent<NonoDirData>());
+            GameObject idleGo = Object.Instantiate(Resources.Load<GameObject>("Troop"));
+            NoDirController idle = new NoDirController(idleGo.GetComponent<NonoDirData>());
             idle.Init();
             idle.AutoPlay();
-            Assert.Equal("Idle", idle.AnimationName);
+            Assert.Equal("a", idleGo.GetComponent<SpriteRenderer>().sprite.name);
             fighting.OnDestroy();
             EngineHost.RunFrame(0.02f);
             Assert.True(troop == null);
+        }
+
+        private class Pool : Civilization.Launch.Interface.IObjectPools<GameObject>
+        {
+            public readonly List<GameObject> Items = new List<GameObject>();
+            public void PushItem(GameObject item) { Items.Add(item); item.SetActive(false); }
         }
 
         [Fact]
@@ -156,10 +176,15 @@ namespace Civilization.Tests
             GameObject explosion = new GameObject("boom");
             explosion.SetActive(false);
             stone.explosionObj = explosion;
+            Pool pool = new Pool();
+            stone.prefabPools = pool;
             Frames(20, 0.05f);
             GameObject spawned = GameObject.Find("boom(Clone)");
             Assert.True(Vector3.Distance(new Vector3(102, 0, 0), spawned.transform.position) < 0.5f);
-            Assert.True(stone == null);
+            Assert.Same(stone.gameObject, Assert.Single(pool.Items));
+            pool.Items.Clear();
+            stone.Destroy();
+            Assert.Single(pool.Items);
         }
 
         [Fact]
