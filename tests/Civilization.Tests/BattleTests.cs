@@ -18,6 +18,10 @@ namespace Civilization.Tests
         {
             LogHelper.Init();
             NativeToolsEx.InitNative();
+            // The native side keeps the callbacks as function pointers: a collection must not free them.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
         }
 
         public override void Dispose()
