@@ -76,8 +76,8 @@ namespace Civilization.Tests
             Assert.Equal("{\"reportId\":\"r1\",\"winner\":2,\"time\":60000}", NativeToolsEx.GetBattleResult(battle));
             NativeToolsEx.BattleDestroy(battle);
 
-            IntPtr background = NativeToolsEx.CreateBattleBackgroundWar(new byte[8], 9, 4, "bg");
-            Assert.Equal(72f, NativeToolsEx.GetBattleBounds(background).size.x);
+            IntPtr background = NativeToolsEx.CreateBattleBackgroundWar(new byte[8], 7, 3, "bg");
+            Assert.Equal(64f, NativeToolsEx.GetBattleBounds(background).size.x);
             NativeToolsEx.BattleDestroy(background);
             Assert.Equal("battle-standin 1.0", NativeToolsEx.Version);
         }
