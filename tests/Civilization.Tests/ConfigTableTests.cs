@@ -163,6 +163,9 @@ namespace Civilization.Tests
             Assert.Equal("Npc2", npc.GetFileName(101));
             Assert.Equal(string.Empty, npc.GetFileName(201));
             Assert.Null(relation.GetRelationFile("Hero"));
+            Json.Fill(relation, "{\"Relations\":[{\"BaseFileName\":\"Hero\",\"List\":[]}]}");
+            Assert.NotNull(relation.GetRelationFile("Hero"));
+            Assert.Null(relation.GetRelationFile("Npc"));
 
             MultiSerializer multi = Load<MultiSerializer>("Multi", "\"List\":[{\"FileName\":\"Npc\",\"KeyWord\":\"ID\",\"Count\":2}]");
             Assert.Equal(2, multi.List[0].Count);
