@@ -113,6 +113,9 @@ namespace Civilization.Tests
             Assert.NotNull(effect.GetEffectInfo(5));
             effect.Destroy();
             Assert.NotSame(effect, DelegateProxy.Instance.OnLoadAsset("Config/" + EffectSerializer.FileName, null));
+            Json.Fill(effect, "{\"mArrays\":[{\"mID\":6}]}");
+            Assert.NotNull(effect.GetEffectInfo(6));
+            Assert.Null(effect.GetEffectInfo(5));
 
             PropPackSerializer pack = Load<PropPackSerializer>(PropPackSerializer.FileName, "\"mArrays\":[{\"mID\":1}]");
             pack.Destroy();
