@@ -32,6 +32,10 @@ namespace Civilization.Tests
             Assert.False(map.GetWarFogValue(cx, cy));
             Color clear = mask.GetPixel(cx - (x - 32), cy - (y - 32));
             Assert.True(clear.r < fogged.r);
+            int ex = 0, ey = 0;
+            map.GetTileCoordByData(33, 36, ref ex, ref ey);
+            // A fogged tile two tiles from the clear area is softened to the second step.
+            Assert.Equal(0.8f, mask.GetPixel(ex - (x - 32), ey - (y - 32)).r, 3);
             Assert.NotNull(GameObject.Find("WarFog"));
         }
 
