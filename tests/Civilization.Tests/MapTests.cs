@@ -77,7 +77,11 @@ namespace Civilization.Tests
             LookAtData(map, 32, 56);
             Assert.Equal(0, TileAtData(map, 32, 64).areaID);
 
+            // A region at the map's origin is freed once the camera's keep-alive rectangle has left it.
+            LookAtData(map, 3, 8188);
+            Assert.NotNull(TileAtData(map, 3, 8188));
             LookAtData(map, 32, 600);
+            Assert.Null(TileAtData(map, 3, 8188));
             Assert.Null(TileAtData(map, 20, 20));
             Tile far = TileAtData(map, 32, 600);
             Assert.Equal(0, far.areaID);
@@ -149,6 +153,8 @@ namespace Civilization.Tests
             map.GetTileCoordByScreenPos(new Vector3(Screen.width / 2, Screen.height / 2, 0), ref sx, ref sy);
             map.GetTileCoordByData(32, 32, ref x, ref y);
             Assert.Equal(new[] { x, y }, new[] { sx, sy });
+            // The minimap turns the map by 45 degrees: the middle of its right edge is the minimap's lower right corner.
+            Assert.True((map.TileCoordToMimimap(8192, 4096) - new Vector3(1, 0, 0)).magnitude < 0.001f);
             IntVector2 back = map.MiniMapSpaceToWorld(map.TileCoordToMimimap(4000, 2000));
             Assert.True(IntVector2.Distance(back, new IntVector2(4000, 2000)) <= 2);
         }
@@ -185,7 +191,9 @@ namespace Civilization.Tests
             Assert.Equal(TileCornerShape.NONE, inner.GetCornerShape(TileCornerDir.Top_Left));
             Assert.NotEqual(TileCornerShape.NONE, TileAtData(map, 32, 32).GetCornerShape(TileCornerDir.Top_Left));
             Assert.True(edge.OutOfData(-1, 5, 0, 8192));
-            Assert.Equal(LayerSetting.TypeEnum.DepthSea, inner.GetTerrainType());
+            // A layer with an edge piece (4) wins over a full layer (F) above it.
+            inner.combinNumbers = 0xF40F;
+            Assert.Equal(LayerSetting.TypeEnum.Beach, inner.GetTerrainType());
             Assert.Equal((LayerSetting.TypeEnum)3, TileAtData(map, 36, 30).GetTerrainType());
             LookAtData(map, 20, 20);
             Tile res = TileAtData(map, 20, 20);
