@@ -182,10 +182,12 @@ namespace Civilization.Tests
             Assert.True(atlas.GrayMaterial.IsGray());
             Assert.False(atlas.Material.IsGray());
 
+            AtlasManager.Instance.ClearAtlasDic();
             ImageAtlas async = null;
-            Civilization.Core.Var.VarStore mine = Civilization.Core.Var.VarStore.CreateVarStore();
-            AtlasManager.Instance.GetAtlasAsync("Common", (a, vs) => { async = a; Assert.Same(mine, vs); }, mine);
-            Assert.Same(atlas, async);
+            Civilization.Core.Var.VarStore mine = Civilization.Core.Var.VarStore.CreateVarStore(), back = null;
+            AtlasManager.Instance.GetAtlasAsync("Common", (a, vs) => { async = a; back = vs; }, mine);
+            Assert.Same(mine, back);
+            Assert.Equal("press", async.GetSprite("btn_press").name);
 
             Assert.Equal("ui/font", AtlasManager.Instance.GetFont("Missing").font.name == "font" ? "ui/font" : "");
             TextureAtlas photos = null;
