@@ -36,9 +36,9 @@ namespace Civilization.Tests
             return dir;
         }
 
-        private void Check(string server)
+        private void Check(string server, uint limit = 1u << 30)
         {
-            DownLoadAssetBundleManager.Instance.SetLimitDownloadSpeed(1u << 30);
+            DownLoadAssetBundleManager.Instance.SetLimitDownloadSpeed(limit);
             DownLoadAssetBundleManager.Instance.CheckUpdateAssetBundle(server,
                 (isUpdate, size, extract) =>
                 {
@@ -92,18 +92,19 @@ namespace Civilization.Tests
             Assert.True(manager.IsNeedUpdateGamePackage());
             try
             {
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
                 manager.UpdateGameWholePackagesOnBackground(1000);
                 Assert.True(manager.PauseDownload());
                 Assert.False(manager.PauseDownload());
                 Assert.True(manager.RestartDownload());
                 Assert.True(RunUntil(() => !manager.IsNeedUpdateGamePackage()));
+                Assert.True(watch.Elapsed.TotalSeconds >= 1500.0 / 1000);
                 Assert.Equal(1500, new FileInfo(Persistent + "/whole.pkg").Length);
 
                 mEvents.Clear();
                 File.WriteAllText(Persistent + "/server/version.ini", "1.0.1\n1.0.1 slow.pkg\n");
                 File.WriteAllText(Persistent + "/server/slow.pkg", new string('y', 3000));
-                Check(Persistent + "/server");
-                manager.SetLimitDownloadSpeed(500);
+                Check(Persistent + "/server", 500);
                 Assert.True(RunUntil(() => mEvents.Exists(e => e.StartsWith("needed"))));
                 Thread.Sleep(300);
                 EngineHost.Quit();
