@@ -136,11 +136,13 @@ namespace Civilization.Tests
             kept.AddComponent<DontDestroy>();
             GameObject other = new GameObject("other");
             GameDontDestroys.Instance.DontDestroyOnLoad(other);
+            GameObject unregistered = new GameObject("unregistered");
             Frames(1);
             GameDontDestroys.Instance.DestroyAll();
             Frames(1);
             Assert.True(kept == null);
             Assert.True(other == null);
+            Assert.False(unregistered == null);
         }
     }
 }
