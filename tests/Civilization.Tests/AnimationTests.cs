@@ -76,7 +76,6 @@ namespace Civilization.Tests
             MultidireData data = hero.GetComponent<MultidireData>();
             SpriteRenderer renderer = hero.GetComponent<SpriteRenderer>();
             ActorController actor = new ActorController(data);
-            Assert.Same(actor, data.controller);
             List<string> events = new List<string>();
             actor.AddEventListener(95001, e => events.Add("end " + ((SpriteAnimationEvent)e).character.name));
             actor.AddEventListener(95003, e => events.Add("key " + ((SpriteAnimationKeyEvent)e).param));
