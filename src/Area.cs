@@ -327,9 +327,10 @@ public class Area
             current = -1;
             for (int s = 0; s < sides.Length && current < 0; s++)
             {
-                if ((side & (0x8 >> s)) != 0 && !used[edge_points.IndexOf(sides[s])])
+                int next = (side & (0x8 >> s)) != 0 ? edge_points.IndexOf(sides[s]) : -1;
+                if (next >= 0 && !used[next])
                 {
-                    current = edge_points.IndexOf(sides[s]);
+                    current = next;
                 }
             }
         }

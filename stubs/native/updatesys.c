@@ -229,6 +229,7 @@ int IsNeedUpdate_U3D(char *strCurVer, char *strLatestVer, int *iAppCurVer, uint3
         return -1;
     snprintf(path, sizeof path, "%s/version.ini", g_local);
     local[0] = latest[0] = 0;
+    /* Both files are read (no short cut), so each version read is written back. */
     int read = read_first_line(path, local, sizeof local) & read_server(latest, all, &count);
     snprintf(strCurVer, 32, "%s", local);
     snprintf(strLatestVer, 32, "%s", latest);
