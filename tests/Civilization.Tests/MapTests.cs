@@ -74,6 +74,7 @@ namespace Civilization.Tests
             Assert.NotNull(res.resDisplay.atlas);
             Assert.Null(TileAtData(map, 40, 40 + 64));
 
+            // Beside the unshipped page the tiles have no area; their corners take the map's line atlas.
             LookAtData(map, 32, 56);
             Assert.Equal(0, TileAtData(map, 32, 64).areaID);
 
