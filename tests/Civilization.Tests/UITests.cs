@@ -384,7 +384,8 @@ namespace Civilization.Tests
         [Fact]
         public void TouchEffectReplaysAtTheTouch()
         {
-            EngineHost.SetFolders(Path.Combine(Root, "Assets"), Persistent);
+            Directory.CreateDirectory(Assets + "/Resources/Local/Prefabs/UI");
+            File.Copy(Root + "/Assets/Resources/Local/Prefabs/UI/ui_dianji.prefab.json", Assets + "/Resources/Local/Prefabs/UI/ui_dianji.prefab.json");
             GameObject cam = new GameObject("UICamera");
             cam.tag = "UICamera";
             new GameObject("touch").AddComponent<CameraTouchEffect>();
