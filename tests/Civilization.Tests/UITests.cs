@@ -189,7 +189,7 @@ namespace Civilization.Tests
             Assert.Same(mine, back);
             Assert.Equal("press", async.GetSprite("btn_press").name);
 
-            Assert.Equal("ui/font", AtlasManager.Instance.GetFont("Missing").font.name == "font" ? "ui/font" : "");
+            Assert.Equal("font", AtlasManager.Instance.GetFont("Missing").font.name);
             TextureAtlas photos = null;
             AtlasManager.Instance.GetTextureAtlasAsync("Photos", (t, vs) => photos = t);
             Assert.Equal("photo", photos.GetSprite("photo").name);
