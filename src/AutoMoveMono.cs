@@ -113,6 +113,7 @@ public class AutoMoveMono : MonoBehaviour
 
             if (mContinue == ContinueTime.ONCE && count >= roundT)//只进行一次
             {
+                transform.localPosition = endPos;
                 bUpdate = false;
             }
         }

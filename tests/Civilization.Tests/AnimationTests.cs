@@ -202,7 +202,7 @@ namespace Civilization.Tests
             AutoRotateMono.StopRotateAnimation(go);
 
             AutoMoveMono.StartMoveAnimation(go, Vector3.zero, new Vector3(10, 0, 0), 1f, AutoMoveMono.ContinueTime.ONCE);
-            Frames(60, 0.02f);
+            Frames(4, 0.3f);
             Assert.True(new Vector3(10, 0, 0) == go.transform.localPosition);
 
             GameObject label = new GameObject("label");
