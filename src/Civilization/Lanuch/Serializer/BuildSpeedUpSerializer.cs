@@ -29,7 +29,7 @@ namespace Civilization.Lanuch.Serializer
             mSpeedUpInfoDic.Clear();
 
             BuildSpeedUpInfo mInfo = null;
-            for (int i = 0; i < mArrays.Length; i++)
+            for (int i = 0; mArrays != null && i < mArrays.Length; i++)
             {
                 mInfo = mArrays[i];
                 if (mInfo != null)
@@ -49,7 +49,7 @@ namespace Civilization.Lanuch.Serializer
                     }
                 }
             }
-            Init = true;
+            Init = mArrays != null;
         }
 
         /// <summary>
