@@ -50,7 +50,7 @@ namespace Civilization.Lanuch.Serializer
                 Init ();
             }
             ItemConfigInfo result = null;
-            if (dictionary.TryGetValue (strConfigID, out result)) {
+            if (dictionary != null && dictionary.TryGetValue (strConfigID, out result)) {
                 return result;
             }
             return null;
@@ -65,7 +65,7 @@ namespace Civilization.Lanuch.Serializer
                 Init ();
             }
 
-            if(dictionary.TryGetValue(strConfigID, out itemConfig) && itemConfig != null && itemConfig.Script == "WorldNpc")
+            if(dictionary != null && dictionary.TryGetValue(strConfigID, out itemConfig) && itemConfig != null && itemConfig.Script == "WorldNpc")
             {
                 return true;
             }
