@@ -44,7 +44,7 @@ namespace Civilization.Lanuch.Serializer
 				Init();
 			}
 			NpcConditionInfo result = null;
-			if(dictionary.TryGetValue(id, out result))
+			if(dictionary != null && dictionary.TryGetValue(id, out result))
 			{
 				return result; 
 			}
