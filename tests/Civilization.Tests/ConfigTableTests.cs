@@ -100,6 +100,8 @@ namespace Civilization.Tests
             Assert.Matches("^[AB][cd][xy]?$", first);
             Assert.NotEqual(first, names.GetRandomName("1", first));
             Assert.Equal(string.Empty, names.GetRandomName("9", "x"));
+            // An unknown area with no old name gives up instead of retrying for ever.
+            Assert.True(System.Threading.Tasks.Task.Run(() => names.GetRandomName("9", string.Empty)).Wait(5000));
         }
 
         [Fact]

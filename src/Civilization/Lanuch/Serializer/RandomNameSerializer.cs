@@ -45,17 +45,22 @@ namespace Civilization.Lanuch.Serializer
 
         /// <summary>
         /// Joins a first part and a second part, plus a third part most of the time, each picked
-        /// from a comma-separated list. It retries until the result differs from oldName.
+        /// from a comma-separated list. It retries until the result differs from oldName, at most
+        /// as many times as there are possible combinations.
         /// </summary>
         public string GetRandomName(string areaId,string oldName)
         {
             string strName = string.Empty;
+            int attempts = 0;
+            int maxAttempts = 1;
 
             do
             {
+                attempts++;
                 RandomNameInfo areaInfo = GetNameArrayByArea(areaId);
                 if (areaInfo != null)
                 {
+                    maxAttempts = areaInfo.FirstName.Split(',').Length * areaInfo.SecondName.Split(',').Length * (areaInfo.ThirdName.Split(',').Length + 1);
                     // Split always returns at least one element, and a stray comma yields an empty
                     // entry that can be picked.
                     string[] firstNameArray = areaInfo.FirstName.Split(',');
@@ -87,7 +92,7 @@ namespace Civilization.Lanuch.Serializer
                     }
                 }
             }
-            while (strName == oldName);
+            while (strName == oldName && attempts < maxAttempts);
 
             return strName;
         }
