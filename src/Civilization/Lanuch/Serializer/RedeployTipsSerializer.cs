@@ -27,7 +27,7 @@ namespace Civilization.Lanuch.Serializer
             }
             mRedeployTipsInfoDic.Clear();
             RedeployTipsInfo info = null;
-            for (int i = 0; i < this.mArrays.Length; i++)
+            for (int i = 0; this.mArrays != null && i < this.mArrays.Length; i++)
             {
                 info = this.mArrays[i];
                 if (info != null)
@@ -56,6 +56,7 @@ namespace Civilization.Lanuch.Serializer
         public override void Destroy()
         {
             mArrays = null;
+            this.Init = false;
             base.Destroy();
         }
     }
