@@ -86,6 +86,7 @@ namespace Civilization.Lanuch.Serializer
         public override void Destroy()
         {
             mArrays = null;
+            bInit = false;
             base.Destroy();
         }
     }
