@@ -23,6 +23,8 @@ namespace Civilization.Lanuch.Serializer
 				if (mArrays[i].Type == type && mArrays[i].Level == level) 
 				{
 					// 返回第一个随机数.后面的已经弃用
+					if (mArrays[i].Arrays == null || mArrays[i].Arrays.Length == 0)
+						return 0;
 					return mArrays[i].Arrays[0].Config;
 				}
 			}
