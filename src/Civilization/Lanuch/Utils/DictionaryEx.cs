@@ -38,7 +38,7 @@ namespace Civilization.Lanuch.Utils
 
             if (value)
             {
-                mList.Remove(tkey);
+                mList.RemoveAt(mList.FindIndex(key => Comparer.Equals(key, tkey)));
             }
             return value;
         }
@@ -127,11 +127,11 @@ namespace Civilization.Lanuch.Utils
         }
 
         /// <summary>
-        /// Checks the order list, a linear scan, so cost grows with the number of keys.
+        /// Checks the dictionary itself, so the dictionary's key comparer applies.
         /// </summary>
         public bool ContainsKey(TKey tkey)
         {
-            return mList.Contains(tkey);
+            return base.ContainsKey(tkey);
         }
 
         /// <summary>
