@@ -64,14 +64,15 @@ namespace Civilization.Tests
             uiCamera.tag = "UICamera";
             uiCamera.AddComponent<Camera>();
             FmodUI fmod = new GameObject("fmod").AddComponent<FmodUI>();
-            bool called = false;
-            fmod.SetCallBack(() => called = true);
+            int called = 0;
+            fmod.SetCallBack(() => called++);
             Frames(1, 1f / 30);
             Assert.Equal("FmodPanel(Clone)", uiCamera.transform.GetChild(0).name);
             Frames(27, 1f / 30);
-            Assert.False(called);
+            Assert.Equal(0, called);
+            // The timer runs out inside a frame that runs two fixed steps; the callback still runs once.
             Frames(4, 1f / 30);
-            Assert.True(called);
+            Assert.Equal(1, called);
             Assert.Equal(0, uiCamera.transform.childCount);
 
             AudioSource source = new GameObject("audio").AddComponent<AudioSource>();

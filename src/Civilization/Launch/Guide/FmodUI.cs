@@ -55,6 +55,7 @@ namespace Civilization.Launch.Guide
             Timer -= Time.deltaTime;
             if (Timer < 0)
             {
+                enabled = false;
                 Dispose();
             }
         }
