@@ -313,6 +313,11 @@ namespace Civilization.Launch
             //解析数据
             //截取有效xml串，去掉\r\n\t
             int pos = xmlString.IndexOf('<');
+            if (pos < 0)
+            {
+                UnityEngine.Debug.LogWarning("SetCustomInfoList xml is invalid");
+                return;
+            }
             xmlString = xmlString.Substring(pos);
             xmlString = xmlString.Trim();
 
