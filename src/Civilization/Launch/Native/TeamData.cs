@@ -85,6 +85,8 @@ namespace Civilization.Launch.Native
                 dodge = Civilization.Lanuch.Utils.LaunchUtils.IntParse(data["dodge"].ToString(), 0);
                 crit = Civilization.Lanuch.Utils.LaunchUtils.IntParse(data["crit"].ToString(), 0);
                 soldierCount = Civilization.Lanuch.Utils.LaunchUtils.IntParse(data["soldierCount"].ToString(), 0);
+                if (data.ContainsKey("attackSpeed")) attackSpeed = Civilization.Lanuch.Utils.LaunchUtils.FloatParse(data["attackSpeed"].ToString(), 0f);
+                if (data.ContainsKey("attackRange")) attackRange = Civilization.Lanuch.Utils.LaunchUtils.FloatParse(data["attackRange"].ToString(), 0f);
                 soldierType = Civilization.Lanuch.Utils.LaunchUtils.IntParse(data["soldierType"].ToString(), 0);
                 subSoldierType = Civilization.Lanuch.Utils.LaunchUtils.IntParse(data["subSoldierType"].ToString(), 0);
                 ammoAmount = Civilization.Lanuch.Utils.LaunchUtils.IntParse(data["ammoAmount"].ToString(), 0);
