@@ -195,7 +195,7 @@ namespace Civilization.Launch.Utils.Character
 				}
 				DireChangeLastTime = Time.realtimeSinceStartup;
 				direction = dire;
-				if (!UpdateAnimation(multidireCharacter.GetAnimation(AnimationName, direction), multidireCharacter.GetSound(AnimationName)))
+				if (multidireCharacter != null && !UpdateAnimation(multidireCharacter.GetAnimation(AnimationName, direction), multidireCharacter.GetSound(AnimationName)))
 				{
 					LogHelper.LogWarning("UpdateAnimation failed. ", multidireCharacter.name, " direction = ", direction, " animationName = ", AnimationName);
 				}
