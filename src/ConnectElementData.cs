@@ -160,10 +160,10 @@ public class ConnectElementData : ScriptableObject
                         pier.AddNeighbor(p_area.index);
                     }
                 }
-            }
 
-            pier.parent = area.parent;
-            pier.climate = area.climate;
+                pier.parent = area.parent;
+                pier.climate = area.climate;
+            }
 
             pier.type = AreaType.N;
 
@@ -192,10 +192,9 @@ public class ConnectElementData : ScriptableObject
                 //相邻的城市/岛屿
                 area.AddNeighbor(bridge.index);
                 bridge.AddNeighbor(area.index);
+                bridge.parent = area.parent;
+                bridge.climate = area.climate;
             }
-
-            bridge.parent = area.parent;
-            bridge.climate = area.climate;
             bridge.type = AreaType.M;
             mapData.AddCustomArea(bridge);
 

@@ -105,6 +105,11 @@ namespace Civilization.Tests
             newPier.Connect(map);
             Assert.True(newPier.linkOcean);
             Assert.Equal(new[] { new IntVector2(20, 2) }, newPier.GetConnectPoints().ToArray());
+
+            // Elements on tiles that belong to no area still load.
+            ConnectElementData.DestroyIns();
+            data = ConnectElementData.Get(map.mapData, new ushort[8192 * 64]);
+            Assert.Equal(AreaType.M, data.GetElement(2 * 8192 + 40).type);
         }
 
         [Fact]
