@@ -11,6 +11,7 @@ public class FadeOutForTime : MonoBehaviour {
 	public float m_EndTime = 0;
 
 	Material mat = null;
+	Material[] mats = null;
 
 	int iPropertyID = -1;
 	float fDistortionOld = 0;
@@ -28,7 +29,7 @@ public class FadeOutForTime : MonoBehaviour {
 		{
 			// materials returns per-renderer copies, so changes affect only this object. Only the
 			// first material having the property is driven.
-			Material[] mats = render.materials;
+			mats = render.materials;
 			for (int i = 0; i < mats.Length; ++i)
 			{
 				if (mats[i].HasProperty(iPropertyID))
@@ -85,6 +86,12 @@ public class FadeOutForTime : MonoBehaviour {
 
 	void OnDestroy()
 	{
-		
+		if (null != mats)
+		{
+			for (int i = 0; i < mats.Length; ++i)
+			{
+				Destroy(mats[i]);
+			}
+		}
 	}
 }
