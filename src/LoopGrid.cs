@@ -497,6 +497,11 @@ public class LoopGrid : MonoBehaviour
         // Null or empty data is ignored, so the previous list stays.
         if (dataList == null || dataList.Count == 0) return;
         Reset();
+        for (int i = 0; i < mCurrentUseList.Count; ++i)
+        {
+            PopALoopItem(mCurrentUseList[i]);
+        }
+        mCurrentUseList.Clear();
         // Keeps a reference to the caller's list rather than a copy; later changes to it show up
         // here.
         mDataList = dataList;

@@ -59,6 +59,11 @@ namespace Civilization.Tests
             Assert.Equal("down", events[0]);
             Assert.Equal("up", events[1]);
             Assert.Contains(events, e => e.StartsWith("centred"));
+
+            // New data replaces the entries instead of adding to them.
+            int shown = grid.GetCurrentTransList.Count;
+            grid.AddDataList(data, 5);
+            Assert.Equal(shown, grid.GetCurrentTransList.Count);
         }
 
         public class Card : ScrollCellBase
