@@ -149,15 +149,22 @@ public class MapResInitManager
     private void TileMapDataCallCompleteCall(Object oAsset, string strFileName, VarStore varStore)
     {
         TextAsset data = oAsset as TextAsset;
-        // The size is set before LoadAreasData fills the object, and the area version is read from
-        // what it filled in.
-        mTileMapData = new TileMapData();
-        mTileMapData.SetSize(8192, 8192);
-        TileMapManager.LoadAreasData(data, mTileMapData);
-        areasDataVersion = mTileMapData.AreaDataVersion;
+        if (data != null)
+        {
+            // The size is set before LoadAreasData fills the object, and the area version is read from
+            // what it filled in.
+            mTileMapData = new TileMapData();
+            mTileMapData.SetSize(8192, 8192);
+            TileMapManager.LoadAreasData(data, mTileMapData);
+            areasDataVersion = mTileMapData.AreaDataVersion;
 
-        // unload la asset
-        Resources.UnloadAsset(data);
+            // unload la asset
+            Resources.UnloadAsset(data);
+        }
+        else
+        {
+            LogHelper.LogError("TileMapDataCallCompleteCall data is Null!!!");
+        }
 
         OnActionCallback cb = varStore.GetDelegate(0) as OnActionCallback;
         if (cb != null)
