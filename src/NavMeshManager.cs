@@ -14,6 +14,7 @@ public class NavMeshManager
     private static int MaxAreaCount = 65000;
     private Dictionary<int, NavMeshLinkInstance> navMeshLinkMap = new Dictionary<int, NavMeshLinkInstance>();
     private Dictionary<ushort, NavMeshDataInstance> navMeshDataMap = new Dictionary<ushort, NavMeshDataInstance>();
+    private Dictionary<NavMeshDataInstance, NavMeshLinkInstance> pointLinkMap = new Dictionary<NavMeshDataInstance, NavMeshLinkInstance>();
 
     static NavMeshBuildSettings defaultBuildSettings = NavMesh.GetSettingsByID(0);
     /// <summary>
@@ -167,11 +168,18 @@ public class NavMeshManager
                                        , new Vector3(1e+06f, 1000, 1e+06f));
         NavMeshData navMeshData = NavMeshBuilder.BuildNavMeshData(defaultBuildSettings, sources, bounds, Vector3.zero, Quaternion.identity);
         NavMeshDataInstance navMeshDataInstance = NavMesh.AddNavMeshData(navMeshData);
+        pointLinkMap[navMeshDataInstance] = linkInstance;
         return navMeshDataInstance;
     }
     public void DeConnectPoint2Point(NavMeshDataInstance navMeshDataIns)
     {
         NavMesh.RemoveNavMeshData(navMeshDataIns);
+        NavMeshLinkInstance pointLink;
+        if (pointLinkMap.TryGetValue(navMeshDataIns, out pointLink))
+        {
+            NavMesh.RemoveLink(pointLink);
+            pointLinkMap.Remove(navMeshDataIns);
+        }
     }
 
     /// <summary>
