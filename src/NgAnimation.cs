@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 
 public class NgAnimation{
@@ -12,7 +13,9 @@ public class NgAnimation{
 		int nCurrentIndex = 0;
 		AnimationClip[] tmpBinding = new AnimationClip[ tarAnimation.GetClipCount() - tarIndex + 1 ];
 		
-		foreach (AnimationState state_iter in tarAnimation)
+		List<AnimationState> states = new List<AnimationState>();
+		foreach (AnimationState s in tarAnimation) states.Add(s);
+		foreach (AnimationState state_iter in states)
 		{
 			if( tarIndex == nCurrentIndex )
 			{
