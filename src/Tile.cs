@@ -1097,14 +1097,11 @@ public class Tile
 
     public void ReplaceRes(int resId, int resLevel)
     {
-        // The icon is released only when the id or level changes.
+        // The icon is always released before a new one is made.
         if (this.resDisplay != null)
         {
-            if (this.resId != resId || this.resLevel != resLevel)
-            {
-                FreeSprit(this.resDisplay);
-                this.resDisplay                 = null;
-            }
+            FreeSprit(this.resDisplay);
+            this.resDisplay                     = null;
         }
 
         this.resId                              = resId;
@@ -1209,6 +1206,11 @@ public class Tile
     {
         if (path != string.Empty)
         {
+            if (resEffect != null)
+            {
+                FreeEffectGo(resEffect);
+                resEffect = null;
+            }
             resEffect = AllocateEffectGo(this.GetTopContainer(), path, Vector3.zero);
         }
     }
