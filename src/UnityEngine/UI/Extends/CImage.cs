@@ -182,6 +182,8 @@ namespace UnityEngine.UI.Extends
                 overrideSprite = null;
                 changed = true;
             }
+            CurSpriteName = string.Empty;
+            CurAtlasName = string.Empty;
             return changed;
         }
         private bool ForceReconstruct()
