@@ -6,6 +6,7 @@ namespace UnityEngine.UI.Extends
     public class CMaskPhotoImage : CPhotoImage{
         [SerializeField]
         Sprite maskSprite;
+        Material maskMatInstance;
         /// <summary>
         /// Shared by every instance and created on first use.
         /// </summary>
@@ -52,11 +53,34 @@ namespace UnityEngine.UI.Extends
             var modeifiedMat = base.GetModifiedMaterial(baseMaterial);
             if (maskSprite != null)
             {
-                // The mask texture goes onto the modified material, so any shared base material
-                // stays untouched.
+                // The mask texture goes onto a per-instance copy of the modified material, so
+                // shared materials stay untouched.
+                if (maskMatInstance == null)
+                {
+                    maskMatInstance = new Material(modeifiedMat);
+                    maskMatInstance.hideFlags = HideFlags.HideAndDontSave;
+                }
+                else
+                {
+                    maskMatInstance.shader = modeifiedMat.shader;
+                    maskMatInstance.CopyPropertiesFromMaterial(modeifiedMat);
+                }
+                modeifiedMat = maskMatInstance;
                 modeifiedMat.SetTexture("_MaskTex", maskSprite.texture);
             }
             return modeifiedMat;
+        }
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            if (maskMatInstance != null)
+            {
+                if (Application.isPlaying)
+                    Destroy(maskMatInstance);
+                else
+                    DestroyImmediate(maskMatInstance);
+                maskMatInstance = null;
+            }
         }
     }
 }
