@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.Serialization;
@@ -213,9 +214,9 @@ namespace UnityEngine.UI.Extends
         public bool Reconstruct()
         {
             bool result = false;
-            // Rebuilds only when the serialized names differ from the current ones, and only from
-            // an atlas that is already loaded.
-            if (CurSpriteName != this.m_SpriteName || CurAtlasName!=m_TextureName)
+            // Rebuilds when no sprite is held or the serialized names differ from the current ones,
+            // and only from an atlas that is already loaded.
+            if (this.sprite == null || CurSpriteName != this.m_SpriteName || CurAtlasName!=m_TextureName)
             {
                 if (!string.IsNullOrEmpty(m_TextureName)&& !string.IsNullOrEmpty(this.m_SpriteName))
                 {
@@ -258,13 +259,16 @@ namespace UnityEngine.UI.Extends
 
                 if (isGray)
                 {
-                    // One grey material is created lazily and shared by every CPhotoImage.
-                    if (globalGrayMat == null)
+                    // One grey material is created lazily per default material and shared by every
+                    // CPhotoImage using it.
+                    Material grayMat;
+                    if (!globalGrayMats.TryGetValue(this.defaultMaterial, out grayMat) || grayMat == null)
                     {
-                        globalGrayMat = new Material(this.defaultMaterial);
-                        globalGrayMat.SetGray(true);
+                        grayMat = new Material(this.defaultMaterial);
+                        grayMat.SetGray(true);
+                        globalGrayMats[this.defaultMaterial] = grayMat;
                     }
-                    this.material = globalGrayMat;
+                    this.material = grayMat;
                 }
                 else
                 {
@@ -272,7 +276,7 @@ namespace UnityEngine.UI.Extends
                 }
             }
         }
-        static Material globalGrayMat;
+        static Dictionary<Material, Material> globalGrayMats = new Dictionary<Material, Material>();
     }
 
 }
