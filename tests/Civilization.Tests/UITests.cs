@@ -145,6 +145,9 @@ namespace Civilization.Tests
             Assert.Equal(new[] { true, false }, changes.ToArray());
             Click(toggles[1].gameObject);
             Assert.True(toggles[1].isOn);
+            // Moving the toggle that is on to another group takes it out of the first.
+            toggles[1].group = UI("other").AddComponent<CToggleGroup>();
+            Assert.False(group.AnyTogglesOn());
 
             GameObject bar = UI("tabs");
             for (int i = 0; i < 3; i++)

@@ -211,8 +211,7 @@ namespace UnityEngine.UI.Extends
 			}
 			set
 			{
-				this.m_Group = value;
-				this.SetToggleGroup(this.m_Group, true);
+				this.SetToggleGroup(value, true);
 				this.PlayEffect(true);
 			}
 		}
@@ -248,14 +247,14 @@ namespace UnityEngine.UI.Extends
 		{
 			if (this.graphic != null)
 			{
-				// An animation drives isOn through the checkmark alpha: any alpha other than zero
-				// counts as on.
+				// The checkmark alpha still shows the state from before the animation wrote m_IsOn:
+				// any alpha other than zero counts as on.
 				bool flag = !Mathf.Approximately(this.graphic.canvasRenderer.GetColor().a, 0f);
 				if (this.m_IsOn != flag)
 				{
 					this.m_IsOn = flag;
-					// m_IsOn is already updated, so Set(!flag) returns at once without firing a
-					// callback.
+					// m_IsOn is put back to the shown state, so Set(!flag) applies the animated value
+					// as a normal change, with the group and the callback.
 					this.Set(!flag);
 				}
 			}
