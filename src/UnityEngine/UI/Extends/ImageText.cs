@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extends;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using System;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
@@ -204,9 +205,9 @@ namespace UnityEngine.UI.Extends
                             imageItems[j] = new ImageTextTagInfo();
                             imageItems[j].name = imageList[j];
                             imageItems[j].index = match.Index;
-                            // float.Parse uses the current culture, and the percent suffix that
-                            // the regex allows will make it throw.
-                            imageItems[j].size = new Vector2(float.Parse(match.Groups[2].Value) * float.Parse(match.Groups[3].Value), float.Parse(match.Groups[2].Value));
+                            // Numbers are parsed with the invariant culture, after dropping the
+                            // percent suffix that the regex allows.
+                            imageItems[j].size = new Vector2(float.Parse(match.Groups[2].Value.TrimEnd('%'), CultureInfo.InvariantCulture) * float.Parse(match.Groups[3].Value.TrimEnd('%'), CultureInfo.InvariantCulture), float.Parse(match.Groups[2].Value.TrimEnd('%'), CultureInfo.InvariantCulture));
                             imageItems[j].Length = match.Length;
 
                         }
