@@ -26,6 +26,10 @@ namespace UnityEngine.UI.Extends
         {
             vectLast = Input.mousePosition;
             GameObject dragObject = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+            if (dragObject == null)
+            {
+                dragObject = gameObject;
+            }
             RectTransform draggingPlane = dragObject.GetComponent<RectTransform>();
             Vector3 globalMousePos;
             if (RectTransformUtility.ScreenPointToWorldPointInRectangle(draggingPlane, eventData.position, eventData.pressEventCamera, out globalMousePos))
@@ -85,9 +89,13 @@ namespace UnityEngine.UI.Extends
             // position. Otherwise it reports "scroll".
             if (vectLast != Vector3.zero)
             {
-                // Adding 90 moves GetAngle's range of -180..180 into roughly -90..270. The bands
+                // Adding 90 and wrapping negatives moves GetAngle's range of -180..180 into 0..360. The bands
                 // 45-135 and 225-345 are treated as a drag, and every other angle as a scroll.
                 float fAngle = GetAngle(vectLast, Input.mousePosition) + 90;
+                if (fAngle < 0)
+                {
+                    fAngle += 360;
+                }
                 vectLast = Input.mousePosition;
                 if ((fAngle > 45 && fAngle < 135) || (fAngle > 225 && fAngle < 345))
                 {
