@@ -38,7 +38,7 @@ namespace UnityEngine.UI.Extends
             if (!bReceviImage)
             {
                 draggable = GetDropSprite(data);
-                if (OnDropCallBack != null && receivingImage != null)
+                if (OnDropCallBack != null && receivingImage != null && draggable != null)
                 {
                     OnDropCallBack(draggable,receivingImage.gameObject);
                 }
