@@ -66,6 +66,7 @@ namespace UnityEngine.UI
         {
             mfRadius = 0;
             mvCirclePoint = vPoint;
+            mvCirclePoint1 = GameDefine.VECTOR2_MAX;
             mfWidth = fw;
             mfHeight = fh;
 
