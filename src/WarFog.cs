@@ -198,10 +198,10 @@ public class WarFog
         int x = tileX - offsetX;
         int y = tileY - offsetY;
 
-        // Indexes outside 0 to 4095 are ignored.
+        // Tiles outside the 64 by 64 window are ignored.
         int dataIndex = y * 64 + x;
 
-        if (dataIndex >= dataLength || dataIndex < 0)
+        if (dataIndex >= dataLength || dataIndex < 0 || x < 0 || x >= fogDataWidth)
         {
             return;
         }
@@ -216,7 +216,7 @@ public class WarFog
 
         int dataIndex = y * 64 + x;
 
-        if (dataIndex >= dataLength || dataIndex < 0)
+        if (dataIndex >= dataLength || dataIndex < 0 || x < 0 || x >= fogDataWidth)
         {
             return;
         }
@@ -232,7 +232,7 @@ public class WarFog
         int dataIndex = y * 64 + x;
 
         // Tiles whose index falls outside the window read as not fogged.
-        if (dataIndex >= dataLength || dataIndex < 0)
+        if (dataIndex >= dataLength || dataIndex < 0 || x < 0 || x >= fogDataWidth)
         {
             return false;
         }
@@ -304,7 +304,7 @@ public class WarFog
                                 continue;
                             }
                             temp_index = (j + k) * 64 + i + z;
-                            if (temp_index < 0 || temp_index >= dataLength)
+                            if (temp_index < 0 || temp_index >= dataLength || i + z < 0 || i + z >= fogDataWidth)
                             {
                                 continue;
                             }

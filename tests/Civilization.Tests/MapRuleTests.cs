@@ -24,6 +24,8 @@ namespace Civilization.Tests
             map.ApplyAreaVisibleSet();
             map.ApplyWarFog();
             Assert.True(map.GetWarFogValue(x, y));
+            // A tile past the window's right edge is outside it, though its index lands on (x, y).
+            Assert.False(map.GetWarFogValue(x + 64, y - 1));
             Texture2D mask = map.GetWarFogTex();
             Color fogged = mask.GetPixel(32, 32);
             Assert.True(fogged.r > 0f);
