@@ -45,7 +45,7 @@ namespace Civilization.Lanuch.Serializer
                 Init();
             }
             NpcActionInfo result = null;
-            if (dictionary.TryGetValue(id, out result))
+            if (dictionary != null && dictionary.TryGetValue(id, out result))
             {
                 return result;
             }
