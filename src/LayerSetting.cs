@@ -1,172 +1,188 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
+using Civilization.Launch.Helpers;
 
-public class FortressConfig : ScriptableObject
+public class LayerSetting
 {
-    [Serializable]
-    public struct Builder
-    {
-        public int x;
-        public int y;
-        public byte id;
-    }
+    #region 渲染相关
 
-    [Serializable]
-    public struct DataItem
-    {
-        public byte level;
-        public Builder[] builds;
-    }
-    public DataItem[] datas;
-}
-
-public struct IntVector2
-{
     /// <summary>
-    /// Sentinel for "no point"; IsNull tests for exactly this value.
+    /// 渲染层 order 顺序
     /// </summary>
-    public static IntVector2 NONE = new IntVector2(int.MinValue , int.MinValue);
+    public static int Order_TileLine = 0;
 
-    public int x;
-    public int y;
-
-    public IntVector2(int px, int py)
-    {
-        x = px;
-        y = py;
-    }
-    
-    public IntVector2(IntVector2 copy)
-    {
-        x = copy.x;
-        y = copy.y;
-    }
-    
     /// <summary>
-    /// Casts truncate toward zero, so (-0.7, 2.9) becomes (0, 2).
+    /// Flags that a splat map pixel can carry.
     /// </summary>
-    public IntVector2(Vector2 v)
+    [System.Flags]
+    public enum LayerType
     {
-        x = (int)v.x;
-        y = (int)v.y;
-    }
-    
-    public IntVector2(float px, float py)
-    {
-        x = (int)px;
-        y = (int)py;
+        None = 0,
+        RiverType = 1,
     }
 
-    // Conversion function to Vector2.
-    public Vector2 ToFloat()
-    {
-        return new Vector2((float)this.x, (float)this.y);
-    }
-    
-    // Distance computation function.
-    static int t1 = 0;
-    static int t2 = 0;
     /// <summary>
-    /// The result is truncated: (0,0)-(3,4) gives 5, but (0,0)-(1,1) gives 1, not 1.41.
+    /// Sorting orders rise from tile lines to war fog. In Unity a higher order draws on top, so fog
+    /// covers labels, resources and tile lines.
     /// </summary>
-    public static int Distance(IntVector2 v1, IntVector2 v2)
+    public static int Order_ResBackgroud = 1;
+    public static int Order_Res = 2;
+    public static int Order_Label = 3;
+    public static int Order_WarFog = 4;
+    public static string GetEffectRenderLayerName()
     {
-        t1 = v2.x - v1.x;
-        t2 = v2.y - v1.y;
-        return (int)Mathf.Sqrt(t1*t1 + t2*t2);
+        return "Effect";
     }
-    
+
     /// <summary>
-    /// Squared distance with no root, e.g. (0,0)-(3,4) gives 25. Cheaper when only comparing
-    /// distances; int overflows once a coordinate difference passes about 46340.
+    /// Only 19 and 20 get their own layers. 16 to 18 and every other value, negative ones included,
+    /// fall back to Terrain.
     /// </summary>
-    public static int Distance2(IntVector2 v1, IntVector2 v2)
+    public static string GetRenderLayerName(int layer)
     {
-        t1 = v2.x - v1.x;
-        t2 = v2.y - v1.y;
-        return t1*t1+ t2*t2;
-    }
-
-    public bool IsNull()
-    {
-        if (this.x == int.MinValue && this.y == int.MinValue)
-            return true;
-        return false;
-    }
-
-    public static bool operator ==(IntVector2 lhs, IntVector2 rhs)
-    {
-        if (lhs.x == rhs.x && lhs.y == rhs.y)
-            return true;
-        return false;
-    }
-
-    public static bool operator !=(IntVector2 lhs, IntVector2 rhs)
-    {
-        return !(lhs == rhs);
-    }
-
-    public override string ToString()
-    {
-        return string.Format("Point : {0}-{1}" , x , y );
-    }
-}
-
-[Serializable]
-public class LayerMaterailSettingItem
-{
-    public LayerSetting.TypeEnum layer;
-    public Material material;
-    public float heightmapBlend;
-}
-
-public class LayerMaterailSetting : ScriptableObject
-{
-    public LayerMaterailSettingItem[] data;
-    public Dictionary<int , LayerMaterailSettingItem> dic;
-
-    public static LayerMaterailSetting s_Ins;
-    /// <summary>
-    /// Loads the asset on first call and caches it. If loading yields null, null is returned and
-    /// the next call tries again.
-    /// </summary>
-    public static LayerMaterailSetting Get()
-    {
-        if (s_Ins == null)
+        switch (layer)
         {
-            s_Ins = Civilization.Launch.Utils.DelegateProxy.Instance.OnLoadAsset(Civilization.Launch.Define.TileMapResDefine.LayerMaterailSettingPath, null) as LayerMaterailSetting;
-            if (s_Ins != null)
-                s_Ins.Init();
-        }
-
-        return s_Ins;
-    }
-
-    /// <summary>
-    /// Builds the lookup only once. Two entries with the same layer make Dictionary.Add throw.
-    /// </summary>
-    public void Init()
-    {
-        if (dic == null)
-        {
-            dic = new Dictionary<int , LayerMaterailSettingItem>();
-            int i = 0;
-            int len = data.Length;
-            for (i = 0; i < len; ++i)
-            {
-                dic.Add((int)(data[i].layer) , data[i]);
-            }
+            case 16:
+                return "Terrain";
+            case 17:
+                return "Terrain";
+            case 18:
+                return "Terrain";
+            case 19:
+                return "Label";
+            case 20:
+                return "Highest";
+            default:
+                return "Terrain";
         }
     }
 
     /// <summary>
-    /// Init must have run first. An unknown layer gives null.
+    /// Members are numbered from 0 upward in declaration order, so inserting one shifts every later
+    /// value. None and All come last, after River.
     /// </summary>
-    public LayerMaterailSettingItem GetItem( int layer )
+    public enum TypeEnum
     {
-        if (dic.ContainsKey(layer))
-            return dic[layer];
-        return null;
+        //海
+        DepthSea = 0,
+        //湖泊
+        Lake,
+        //海滩
+        Beach,
+        //青草
+        Grass,
+        //沼泽
+        Swamp,
+        //沙漠
+        SandyLand,
+        //荒地
+        DryLand,
+        Desert,
+        //低草
+        GrassLow,
+        //丘陵
+        Hill,
+        //高山
+        Mountain,
+        //雪峰
+        Snow,
+        //雪山
+        SnowMountain,
+        //森林
+        Jungle,
+        //浅海
+        ShallowSea,
+        //河流
+        River,
+        None,
+        All,
     }
+
+    public static Color E_None_Color = new Color32(255, 255, 255, 255);
+    //白色
+    public static Color E_DepthSea_Color = new Color32(0, 0, 250, 255);
+    //深蓝
+    public static Color E_ShallowSea_Color = new Color32(255, 0, 255, 255);
+    //粉色
+    public static Color E_Beach_Color = new Color32(250, 250, 0, 255);
+    //黄色
+    public static Color E_Lake_Color = new Color32(0, 150, 200, 255);
+    //蓝色
+    public static Color E_Grass_Color = new Color32(90, 120, 30, 255);
+    //土绿
+    public static Color E_GrassLow_Color = new Color32(200, 200, 100, 255);
+    //棕色
+    public static Color E_Hill_Color = new Color32(120, 80, 30, 255);
+    //棕色
+    public static Color E_Jungle_Color = new Color32(0, 100, 0, 255);
+    //深绿
+    public static Color E_Mountain_Color = new Color32(60, 40, 20, 255);
+    //深褐
+    public static Color E_SnowMountain_Color = new Color32(250, 250, 250, 255);
+    //白色
+    public static Color E_Snow_Color = new Color32(200, 200, 200, 255);
+    //白灰
+    public static Color E_Desert_Color = new Color32(200, 150, 100, 255);
+    //粉色
+    public static Color E_DryLand_Color = new Color32(220, 220, 220, 255);
+    //白灰
+    public static Color E_SandyLand_Color = new Color32(200, 180, 100, 255);
+    //黄色
+    public static Color E_Swamp_Color = new Color32(80, 150, 180, 255);
+    //蓝色
+    public static Color E_River_Color = new Color32(0, 200, 200, 255);
+    //蓝色
+    public static Color E_Other_Color = new Color32(30, 30, 30, 255);
+
+    /// <summary>
+    /// Deep and shallow sea, lake, river, mountain and snow mountain are blocked. Every other
+    /// value, None and All included, counts as walkable.
+    /// </summary>
+    public static bool IsWalkableLayer(TypeEnum enumVal)
+    {
+        if (enumVal == TypeEnum.DepthSea ||
+            enumVal == TypeEnum.ShallowSea ||
+            enumVal == TypeEnum.Mountain ||
+            enumVal == TypeEnum.SnowMountain ||
+            enumVal == TypeEnum.River ||
+            enumVal == TypeEnum.Lake)
+        {
+            LogHelper.LogWarning("TypeEnum is Error !");
+            return false;
+        }
+        return true;
+    }
+
+    static Dictionary<TypeEnum, Color> layerCls;
+
+    /// <summary>
+    /// The table is filled on the first call and reused afterwards. Only the thirteen types added
+    /// below have an entry. Swamp, SandyLand, DryLand, GrassLow and All have none, so looking them
+    /// up throws KeyNotFoundException.
+    /// </summary>
+    public static Color GetLayerColor(TypeEnum type)
+    {
+        if (layerCls == null)
+        {
+            layerCls = new Dictionary<TypeEnum, Color>();
+
+            layerCls.Add(TypeEnum.None, E_None_Color);
+            layerCls.Add(TypeEnum.DepthSea, E_DepthSea_Color);
+            layerCls.Add(TypeEnum.ShallowSea, E_ShallowSea_Color);
+            layerCls.Add(TypeEnum.Beach, E_Beach_Color);
+            layerCls.Add(TypeEnum.Lake, E_Lake_Color);
+            layerCls.Add(TypeEnum.Hill, E_Hill_Color);
+            layerCls.Add(TypeEnum.Jungle, E_Jungle_Color);
+            layerCls.Add(TypeEnum.Desert, E_Desert_Color);
+            layerCls.Add(TypeEnum.Grass, E_Grass_Color);
+            layerCls.Add(TypeEnum.Mountain, E_Mountain_Color);
+            layerCls.Add(TypeEnum.SnowMountain, E_SnowMountain_Color);
+            layerCls.Add(TypeEnum.Snow, E_Snow_Color);
+            layerCls.Add(TypeEnum.River, E_River_Color);
+        }
+
+        return layerCls[type];
+    }
+
+    #endregion
 }
