@@ -10,9 +10,9 @@ using Civilization.Launch.Utils;
 public class WarFog
 {
     /// <summary>
-    /// Must equal fogDataWidth * fogDataHeight, because the index math also uses a literal 64.
+    /// Must equal fogDataWidth * fogDataHeight, because the index math uses fogDataWidth.
     /// </summary>
-    public int dataLength = 64 * 64;
+    public int dataLength = fogDataWidth * fogDataHeight;
 
     private int mWidth = 0;
     private int mHeight = 0;
@@ -199,7 +199,7 @@ public class WarFog
         int y = tileY - offsetY;
 
         // Tiles outside the 64 by 64 window are ignored.
-        int dataIndex = y * 64 + x;
+        int dataIndex = y * fogDataWidth + x;
 
         if (dataIndex >= dataLength || dataIndex < 0 || x < 0 || x >= fogDataWidth)
         {
@@ -214,7 +214,7 @@ public class WarFog
         int x = tileX - offsetX;
         int y = tileY - offsetY;
 
-        int dataIndex = y * 64 + x;
+        int dataIndex = y * fogDataWidth + x;
 
         if (dataIndex >= dataLength || dataIndex < 0 || x < 0 || x >= fogDataWidth)
         {
@@ -229,7 +229,7 @@ public class WarFog
         int x = tileX - offsetX;
         int y = tileY - offsetY;
 
-        int dataIndex = y * 64 + x;
+        int dataIndex = y * fogDataWidth + x;
 
         // Tiles whose index falls outside the window read as not fogged.
         if (dataIndex >= dataLength || dataIndex < 0 || x < 0 || x >= fogDataWidth)
@@ -260,11 +260,11 @@ public class WarFog
     {
         int index = 0;
         int temp_index = 0;
-        for (int i = 0; i < 64; i++)
+        for (int i = 0; i < fogDataWidth; i++)
         {
-            for (int j = 0; j < 64; j++)
+            for (int j = 0; j < fogDataHeight; j++)
             {
-                index = j * 64 + i;
+                index = j * fogDataWidth + i;
 
                 if (!visibleData[index])
                 {
@@ -287,11 +287,11 @@ public class WarFog
             }
         }
 
-        for (int i = 0; i < 64; i++)
+        for (int i = 0; i < fogDataWidth; i++)
         {
-            for (int j = 0; j < 64; j++)
+            for (int j = 0; j < fogDataHeight; j++)
             {
-                index = j * 64 + i;
+                index = j * fogDataWidth + i;
                 //原始像素为黑
                 if (!fogData[index])
                 {
@@ -303,7 +303,7 @@ public class WarFog
                             {
                                 continue;
                             }
-                            temp_index = (j + k) * 64 + i + z;
+                            temp_index = (j + k) * fogDataWidth + i + z;
                             if (temp_index < 0 || temp_index >= dataLength || i + z < 0 || i + z >= fogDataWidth)
                             {
                                 continue;
