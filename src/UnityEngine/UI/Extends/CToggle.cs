@@ -249,13 +249,13 @@ namespace UnityEngine.UI.Extends
 			{
 				// The checkmark alpha still shows the state from before the animation wrote m_IsOn:
 				// any alpha other than zero counts as on.
-				bool flag = !Mathf.Approximately(this.graphic.canvasRenderer.GetColor().a, 0f);
-				if (this.m_IsOn != flag)
+				bool shownOn = !Mathf.Approximately(this.graphic.canvasRenderer.GetColor().a, 0f);
+				if (this.m_IsOn != shownOn)
 				{
-					this.m_IsOn = flag;
-					// m_IsOn is put back to the shown state, so Set(!flag) applies the animated value
+					this.m_IsOn = shownOn;
+					// m_IsOn is put back to the shown state, so Set(!shownOn) applies the animated value
 					// as a normal change, with the group and the callback.
-					this.Set(!flag);
+					this.Set(!shownOn);
 				}
 			}
 			base.OnDidApplyAnimationProperties();
