@@ -151,7 +151,7 @@ namespace Civilization.Lanuch.DownLoad
 
         void StopDownload()
         {
-            bool flag = StopDownLoad();
+            StopDownLoad();
             CDownLoadFunction.UnInit();
             Updating = false;
         }
@@ -315,16 +315,16 @@ namespace Civilization.Lanuch.DownLoad
 
         public bool StopDownLoad()
         {
-            bool flag = false;
+            bool stopped = false;
             try
             {
-                flag = CDownLoadFunction.StopDownload();
+                stopped = CDownLoadFunction.StopDownload();
             }
             catch (Exception e)
             {
                 LogHelper.LogError("DownLoadAssetBundle.StopDownload_U3D is fail!" + e.ToString());
             }
-            return flag;
+            return stopped;
         }
 
         public bool PauseDownload()
