@@ -56,7 +56,7 @@ namespace Civilization.Launch.Event
 
         public bool DispatchEvent(BubbleEventBase evet)
         {
-            bool flag = false;
+            bool dispatched = false;
             if (evet != null && list != null && list.Count > 0)
             {
                 int type = evet.type;
@@ -68,7 +68,7 @@ namespace Civilization.Launch.Event
                     List<OnBubbleEventHandler> functionsTemp = TemporaryListPools.Instance.GetList(functions);
                     // True once a list exists for the code, even if every handler has since been
                     // removed.
-                    flag = true;
+                    dispatched = true;
                     foreach (OnBubbleEventHandler evetHandler in functionsTemp)
                     {
                         // Reset before each handler so state one handler sets on the event does
@@ -80,7 +80,7 @@ namespace Civilization.Launch.Event
                     functionsTemp = null;
                 }
             }
-            return flag;
+            return dispatched;
         }
 
 
