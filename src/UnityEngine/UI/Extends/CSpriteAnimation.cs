@@ -57,8 +57,8 @@ namespace UnityEngine.UI.Extends
                 // start before playing again.
                 if (!enabled && !loop)
                 {
-                    int num = (framerate <= 0) ? frameIndex - 1 : frameIndex + 1;
-                    if (num < 0 || num >= frames.Length)
+                    int nextIndex = (framerate <= 0) ? frameIndex - 1 : frameIndex + 1;
+                    if (nextIndex < 0 || nextIndex >= frames.Length)
                         frameIndex = (framerate >= 0) ? 0 : frames.Length - 1;
                 }
 
@@ -105,17 +105,17 @@ namespace UnityEngine.UI.Extends
                 if (mUpdate < time)
                 {
                     mUpdate = time;
-                    var num = (framerate <= 0) ? frameIndex- 1 : frameIndex + 1;
+                    var nextIndex = (framerate <= 0) ? frameIndex- 1 : frameIndex + 1;
 
                     if (!loop)
                     {
                         // A non-looping animation stops on its last valid frame instead of
                         // wrapping around.
-                        if (num < 0 || num >= frames.Length)
+                        if (nextIndex < 0 || nextIndex >= frames.Length)
                         { enabled = false; return; }
                     }
 
-                    frameIndex = RepeatIndex(num, frames.Length);
+                    frameIndex = RepeatIndex(nextIndex, frames.Length);
                     UpdateSprite();
                 }
             }
