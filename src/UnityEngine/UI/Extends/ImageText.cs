@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extends;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Globalization;
 using System;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
@@ -207,7 +206,8 @@ namespace UnityEngine.UI.Extends
                             imageItems[j].index = match.Index;
                             // Numbers are parsed with the invariant culture, after dropping the
                             // percent suffix that the regex allows.
-                            imageItems[j].size = new Vector2(float.Parse(match.Groups[2].Value.TrimEnd('%'), CultureInfo.InvariantCulture) * float.Parse(match.Groups[3].Value.TrimEnd('%'), CultureInfo.InvariantCulture), float.Parse(match.Groups[2].Value.TrimEnd('%'), CultureInfo.InvariantCulture));
+                            float size = Civilization.Lanuch.Utils.LaunchUtils.FloatParse(match.Groups[2].Value.TrimEnd('%'), 0f);
+                            imageItems[j].size = new Vector2(size * Civilization.Lanuch.Utils.LaunchUtils.FloatParse(match.Groups[3].Value.TrimEnd('%'), 0f), size);
                             imageItems[j].Length = match.Length;
 
                         }
