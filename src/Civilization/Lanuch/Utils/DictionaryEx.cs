@@ -127,14 +127,6 @@ namespace Civilization.Lanuch.Utils
         }
 
         /// <summary>
-        /// Checks the dictionary itself, so the dictionary's key comparer applies.
-        /// </summary>
-        public bool ContainsKey(TKey tkey)
-        {
-            return base.ContainsKey(tkey);
-        }
-
-        /// <summary>
         /// Both stores are cleared together so indexes cannot point at stale keys.
         /// </summary>
         public new void Clear()
