@@ -314,6 +314,9 @@ public class MapCity
 
 	public void Hide()
 	{
+            // Nothing was drawn yet while the tile was never loaded.
+            if (buildDisplays == null)
+                return;
             for (int i = 0; i < buildDisplays.Length; i++)
             {
                 var display = buildDisplays[i];

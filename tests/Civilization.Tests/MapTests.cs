@@ -165,6 +165,7 @@ namespace Civilization.Tests
         {
             TileMap map = OpenMap();
             MapCity city = MapCity.New(4);
+            city.Hide();
             Assert.Same(city, MapCity.Get(4));
             Assert.Same(city, MapCity.Get(40, 40));
             LookAtData(map, 48, 48);
