@@ -184,6 +184,12 @@ namespace Civilization.Tests
             pool.Items.Clear();
             stone.Destroy();
             Assert.Single(pool.Items);
+            // A pooled stone is reused: its new listener hears the next landing.
+            stone.gameObject.SetActive(true);
+            stone.Reset();
+            stone.AddEventListener(EffectInitEvent.EFFECT_FINISHED, e => landed++);
+            Frames(20, 0.05f);
+            Assert.Equal(2, landed);
         }
 
         [Fact]

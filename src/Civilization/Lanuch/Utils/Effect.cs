@@ -18,15 +18,13 @@ namespace Civilization.Lanuch.Utils
         public IObjectPools<GameObject> prefabPools { get; set; }	//特效池
 
         /// <summary>
-        /// After this the dispatcher is null and every event method becomes a no-op returning
-        /// false.
+        /// Drops every listener but keeps the dispatcher, so a pooled effect can take new ones.
         /// </summary>
         public virtual void Destroy()
         {
             if (mEventDispatcher != null)
             {
                 mEventDispatcher.Destroy();
-                mEventDispatcher = null;
             }
         }
 
