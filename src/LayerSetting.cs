@@ -156,8 +156,7 @@ public class LayerSetting
     static Dictionary<TypeEnum, Color> layerCls;
 
     /// <summary>
-    /// The table is filled on the first call and reused afterwards. Only the thirteen types added
-    /// below have an entry. Swamp, SandyLand, DryLand, GrassLow and All have none, so looking them
+    /// The table is filled on the first call and reused afterwards. All has no entry, so looking it
     /// up throws KeyNotFoundException.
     /// </summary>
     public static Color GetLayerColor(TypeEnum type)
@@ -179,6 +178,10 @@ public class LayerSetting
             layerCls.Add(TypeEnum.SnowMountain, E_SnowMountain_Color);
             layerCls.Add(TypeEnum.Snow, E_Snow_Color);
             layerCls.Add(TypeEnum.River, E_River_Color);
+            layerCls.Add(TypeEnum.Swamp, E_Swamp_Color);
+            layerCls.Add(TypeEnum.SandyLand, E_SandyLand_Color);
+            layerCls.Add(TypeEnum.DryLand, E_DryLand_Color);
+            layerCls.Add(TypeEnum.GrassLow, E_GrassLow_Color);
         }
 
         return layerCls[type];

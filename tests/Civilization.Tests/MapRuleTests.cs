@@ -153,6 +153,7 @@ namespace Civilization.Tests
             Assert.Equal(Climate.Subtropical, ClimateColor.GetClimate(ClimateColor.C_Subtropical));
             Assert.Equal(Climate.None, ClimateColor.GetClimate(Color.red));
             Assert.Equal(LayerSetting.E_Hill_Color, LayerSetting.GetLayerColor(LayerSetting.TypeEnum.Hill));
+            Assert.Equal(LayerSetting.E_Swamp_Color, LayerSetting.GetLayerColor(LayerSetting.TypeEnum.Swamp));
             Assert.False(LayerSetting.IsWalkableLayer(LayerSetting.TypeEnum.Mountain));
             Assert.True(LayerSetting.IsWalkableLayer(LayerSetting.TypeEnum.Grass));
             Assert.Equal("Label", LayerSetting.GetRenderLayerName(19));
